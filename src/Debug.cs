@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class Debug : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+    private void run()
+    {
+
+    }
+    void Update()
+    {
+
+    }
+}

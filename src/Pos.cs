@@ -1,0 +1,93 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Handles taps on the position target: plays the click, then scores the tap against whichever rank
+/// controller the player's rating selected.
+/// </summary>
+public class Pos : MonoBehaviour
+{
+    public AudioSource ad;
+    public AudioClip ac;
+
+    main_rank M;
+    Novice_rank m;
+
+    //一开始就加载
+    void Awake()
+    {
+        ad = this.GetComponent<AudioSource>();
+        ac = Resources.Load<AudioClip>("Voice/dianj");
+    }
+
+    void Start()
+    {
+        // A rating of 100 or more selects main_rank; below that, Novice_rank. Exactly one of M and
+        // m is set.
+        if (GameManager.GetElo("NBackRank") >= 100)
+        {
+            M = FindObjectOfType<main_rank>();
+        }
+        else
+        {
+            m = FindObjectOfType<Novice_rank>();
+        }
+    }
+
+    void OnMouseDown()
+    {
+        // The click plays on every tap, even when the controller rejects the tap.
+        ad.clip = ac;
+        ad.Play();
+        // Null M means the rating was below 100, so m is expected to be present in the scene.
+        if (M != null)
+        {
+            if (M.PosClickAble())
+            {
+                DealClickM();
+            }
+        }
+        else
+        {
+            if (m.PosClickAble())
+            {
+                DealClickm();
+            }
+        }
+    }
+
+
+    void DealClickM()//全局
+    {
+        main_rank.PosClickNum++;
+        // Clearing PosYes means only the first tap on a match counts as right; later taps on it
+        // count as wrong.
+        if (main_rank.PosYes)
+        {
+            main_rank.PosYes = false;
+            main_rank.rightPos++;
+            // Shown score is the sum of position and voice counts.
+            GameObject.FindGameObjectWithTag("rightScore").GetComponent<Text>().text = (main_rank.rightPos + main_rank.rightVoi) + "";
+        }
+        else
+        {
+            main_rank.wrongPos++;
+            GameObject.FindGameObjectWithTag("wrongScore").GetComponent<Text>().text = (main_rank.wrongPos + main_rank.wrongVoi) + "";
+        }
+    }
+    void DealClickm()
+    {
+        Novice_rank.PosClickNum++;
+        if (Novice_rank.PosYes)
+        {
+            Novice_rank.PosYes = false;
+            Novice_rank.rightPos++;
+            GameObject.FindGameObjectWithTag("rightScore").GetComponent<Text>().text = (Novice_rank.rightPos + Novice_rank.rightVoi) + "";
+        }
+        else
+        {
+            Novice_rank.wrongPos++;
+            GameObject.FindGameObjectWithTag("wrongScore").GetComponent<Text>().text = (Novice_rank.wrongPos + Novice_rank.wrongVoi) + "";
+        }
+    }
+}
