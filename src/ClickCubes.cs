@@ -212,6 +212,13 @@ public class ClickCubes : MonoBehaviour
         isFinish = true;
         yield return new WaitForSeconds(3f);
         yield return new WaitForSeconds(1.5f);
+        yield return StartCoroutine(NextRankGame(As));
+    }
+    /// <summary>
+    /// 进入排位赛的下一个游戏, 没有了就显示段位
+    /// </summary>
+    public static IEnumerator NextRankGame(AudioSource As)
+    {
         // RankGames is a stack; the next game is moved into CurrentRankGames before scene0 loads.
         if (GameManager.RankGames.Count != 0)
         {

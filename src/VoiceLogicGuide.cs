@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Profiling;
 using System.Collections.Generic;
 //语音逻辑引导
 

@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
-using FunctionModuleSpace;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 
 
 /// <summary>

@@ -1,0 +1,435 @@
+// Stand-in for the Unity player's own loop (not Unity itself): scene loading, Awake/Start/Update,
+// Invoke, coroutines, destroys and taps, driven by the host program and the tests.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class PlayerLoop
+    {
+        public const float FrameTime = 0.02f;
+
+        // Builds the named scene: set by the host, which plays the part of the scene files.
+        public static Action<string> SceneBuilder;
+
+        public static string Scene { get; private set; }
+
+        // Exceptions thrown by scripts; the loop logs them and goes on, as Unity does.
+        public static readonly List<Exception> Errors = new List<Exception>();
+
+        internal static readonly List<GameObject> objects = new List<GameObject>();
+        internal static int suspended;
+        static bool assetMode;
+        static string pendingScene;
+        static int frame;
+        static readonly List<Invocation> invokes = new List<Invocation>();
+        static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
+        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+
+        class Invocation
+        {
+            public MonoBehaviour target;
+            public MethodInfo method;
+            public double due;
+            public float rate;
+            public bool cancelled;
+        }
+
+        internal static void Register(GameObject go)
+        {
+            if (assetMode) go.isAsset = true;
+            else objects.Add(go);
+        }
+
+        // A prefab for Resources.Load: built apart from the scene, never awake itself.
+        public static GameObject Prefab(string path, Action<GameObject> build)
+        {
+            assetMode = true;
+            try
+            {
+                var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+                build(go);
+                Resources.prefabs[Resources.Key(path)] = go;
+                return go;
+            }
+            finally
+            {
+                assetMode = false;
+            }
+        }
+
+        internal static GameObject Asset(string name)
+        {
+            assetMode = true;
+            try { return new GameObject(name); }
+            finally { assetMode = false; }
+        }
+
+        public static void Reset()
+        {
+            foreach (GameObject go in objects.ToArray()) DestroyNow(go);
+            objects.Clear();
+            invokes.Clear();
+            coroutines.Clear();
+            destroys.Clear();
+            Errors.Clear();
+            Resources.Clear();
+            pendingScene = null;
+            Scene = null;
+            frame = 0;
+            suspended = 0;
+            Time.Reset();
+            Input.mousePosition = Vector3.zero;
+            UnityEngine.Advertisements.Advertisement.Reset();
+        }
+
+        internal static void RequestScene(string name)
+        {
+            pendingScene = name;
+        }
+
+        // Replaces the scene at once: what the end of a frame does after SceneManager.LoadScene.
+        public static void LoadScene(string name)
+        {
+            pendingScene = null;
+            foreach (GameObject go in objects.ToArray())
+            {
+                if (!go.keep && go.transform.parent is null) DestroyNow(go);
+            }
+            Scene = name;
+            suspended++;
+            try { SceneBuilder(name); }
+            catch (Exception e) { Log(e); }
+            finally { suspended--; }
+            for (int i = 0; i < objects.Count; i++) Activate(objects[i]);
+            RunDestroys();
+        }
+
+        // Awake for every component of go and its children that is active and not awake yet.
+        internal static void Activate(GameObject go)
+        {
+            if (suspended > 0 || go.isAsset || !go.activeInHierarchy) return;
+            foreach (Component c in go.components.ToArray())
+            {
+                if (c is MonoBehaviour b && !b.awoken && !b.IsDead)
+                {
+                    b.awoken = true;
+                    Call(b, "Awake");
+                }
+            }
+            foreach (Transform child in go.transform.children.ToArray()) Activate(child.gameObject);
+        }
+
+        internal static void AwakeIfActive(MonoBehaviour b)
+        {
+            if (suspended > 0 || b.gameObject.isAsset || !b.gameObject.activeInHierarchy) return;
+            b.awoken = true;
+            Call(b, "Awake");
+        }
+
+        public static void Advance(float seconds)
+        {
+            int frames = (int)Math.Round(seconds / FrameTime);
+            for (int i = 0; i < frames; i++) Frame();
+        }
+
+        public static void Frame()
+        {
+            frame++;
+            Time.Step(FrameTime);
+            List<MonoBehaviour> live = Behaviours();
+            foreach (MonoBehaviour b in live)
+            {
+                if (!b.started && Runs(b))
+                {
+                    b.started = true;
+                    Call(b, "Start");
+                }
+            }
+            foreach (MonoBehaviour b in Behaviours())
+            {
+                if (b.started && Runs(b)) Call(b, "Update");
+            }
+            RunInvokes();
+            RunCoroutines();
+            RunDestroys();
+            if (pendingScene != null) LoadScene(pendingScene);
+        }
+
+        static bool Runs(MonoBehaviour b)
+        {
+            return b.awoken && b.enabled && !b.IsDead && b.gameObject.activeInHierarchy;
+        }
+
+        static List<MonoBehaviour> Behaviours()
+        {
+            var list = new List<MonoBehaviour>();
+            foreach (GameObject go in objects.ToArray())
+            {
+                foreach (Component c in go.components)
+                {
+                    if (c is MonoBehaviour b) list.Add(b);
+                }
+            }
+            return list;
+        }
+
+        // A tap: the Button's onClick when it has an interactable one, and OnMouseDown on its
+        // components; nothing when the object is inactive or a CanvasGroup above it blocks input.
+        public static bool Tap(GameObject go)
+        {
+            if (!go || !go.activeInHierarchy) return false;
+            for (Transform t = go.transform; !(t is null); t = t.parent)
+            {
+                var group = t.GetComponent<CanvasGroup>();
+                if (group != null && (!group.interactable || !group.blocksRaycasts)) return false;
+            }
+            var button = go.GetComponent<UnityEngine.UI.Button>();
+            if (button != null && button.enabled && button.interactable)
+            {
+                try { button.onClick.Invoke(); }
+                catch (Exception e) { Log(e); }
+            }
+            foreach (Component c in go.components.ToArray())
+            {
+                if (c is MonoBehaviour b && b.enabled && Method(b.GetType(), "OnMouseDown") != null) Call(b, "OnMouseDown");
+            }
+            return true;
+        }
+
+        public static bool Tap(GameObject go, Vector3 mousePosition)
+        {
+            Input.mousePosition = mousePosition;
+            return Tap(go);
+        }
+
+        static MethodInfo Method(Type type, string name)
+        {
+            string key = type.FullName + "." + name;
+            if (methods.TryGetValue(key, out MethodInfo m)) return m;
+            for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+            }
+            methods[key] = m;
+            return m;
+        }
+
+        static void Call(MonoBehaviour b, string name)
+        {
+            MethodInfo m = Method(b.GetType(), name);
+            if (m == null) return;
+            try
+            {
+                object result = m.Invoke(b, null);
+                if (result is IEnumerator routine) StartCoroutine(b, routine);
+            }
+            catch (TargetInvocationException e) { Log(e.InnerException); }
+        }
+
+        public static void Log(Exception e)
+        {
+            Errors.Add(e);
+            Console.Error.WriteLine("Exception: " + e);
+        }
+
+        internal static void AddInvoke(MonoBehaviour target, string name, float time, float rate)
+        {
+            MethodInfo m = Method(target.GetType(), name);
+            if (m == null)
+            {
+                Log(new MissingMethodException(target.GetType().Name, name));
+                return;
+            }
+            invokes.Add(new Invocation { target = target, method = m, due = Time.now + time, rate = rate });
+        }
+
+        internal static void CancelInvokes(MonoBehaviour target)
+        {
+            foreach (Invocation i in invokes)
+            {
+                if (i.target == target) i.cancelled = true;
+            }
+            invokes.RemoveAll(i => i.cancelled);
+        }
+
+        static void RunInvokes()
+        {
+            var due = invokes.FindAll(i => i.due <= Time.now + 1e-4);
+            due.Sort((a, b) => a.due.CompareTo(b.due));
+            foreach (Invocation i in due)
+            {
+                if (i.cancelled) continue;
+                if (i.target.IsDead)
+                {
+                    i.cancelled = true;
+                    continue;
+                }
+                if (i.rate < 0) i.cancelled = true;
+                else i.due += i.rate;
+                try { i.method.Invoke(i.target, null); }
+                catch (TargetInvocationException e) { Log(e.InnerException); }
+            }
+            invokes.RemoveAll(i => i.cancelled);
+        }
+
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        {
+            var co = new Coroutine { owner = owner };
+            co.stack.Push(routine);
+            coroutines.Add(co);
+            Step(co);
+            return co;
+        }
+
+        // Runs the coroutine to its next yield, which says when it goes on: the next frame at the earliest.
+        static void Step(Coroutine co)
+        {
+            while (true)
+            {
+                IEnumerator top = co.stack.Peek();
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e)
+                {
+                    Log(e);
+                    co.done = true;
+                    return;
+                }
+                if (!more)
+                {
+                    co.stack.Pop();
+                    if (co.stack.Count == 0)
+                    {
+                        co.done = true;
+                        return;
+                    }
+                    continue;
+                }
+                object y = top.Current;
+                if (y is IEnumerator nested)
+                {
+                    co.stack.Push(nested);
+                    continue;
+                }
+                co.wait = y;
+                co.waitFrame = frame;
+                if (y is WaitForSeconds w) co.until = Time.now + w.seconds;
+                return;
+            }
+        }
+
+        static bool Ready(Coroutine co)
+        {
+            if (frame <= co.waitFrame) return false;
+            switch (co.wait)
+            {
+                case WaitForSeconds _:
+                    return Time.now + 1e-4 >= co.until;
+                case WaitUntil u:
+                    return u.predicate();
+                case AsyncOperation op:
+                    return op.isDone;
+                case Coroutine other:
+                    return other.done;
+                default:
+                    return true;
+            }
+        }
+
+        static void RunCoroutines()
+        {
+            foreach (Coroutine co in coroutines.ToArray())
+            {
+                if (co.done || co.owner.IsDead)
+                {
+                    co.done = true;
+                    continue;
+                }
+                bool ready;
+                try { ready = Ready(co); }
+                catch (Exception e)
+                {
+                    Log(e);
+                    co.done = true;
+                    continue;
+                }
+                if (ready) Step(co);
+            }
+            coroutines.RemoveAll(co => co.done);
+        }
+
+        internal static void DestroyLater(Object obj, float t)
+        {
+            destroys.Add(new KeyValuePair<Object, double>(obj, Time.now + t));
+        }
+
+        static void RunDestroys()
+        {
+            foreach (var d in destroys.ToArray())
+            {
+                if (d.Value > Time.now + 1e-4) continue;
+                destroys.Remove(d);
+                if (d.Key) DestroyNow(d.Key);
+            }
+        }
+
+        internal static void DestroyNow(Object obj)
+        {
+            if (obj is GameObject go)
+            {
+                foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
+                go.destroyed = true;
+                go.transform.parent?.children.Remove(go.transform);
+                objects.Remove(go);
+            }
+            else if (obj is Component c)
+            {
+                c.removed = true;
+                c.gameObject.components.Remove(c);
+            }
+        }
+    }
+
+    public class YieldInstruction
+    {
+    }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal MonoBehaviour owner;
+        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal object wait;
+        internal int waitFrame;
+        internal double until;
+        internal bool done;
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+
+        public WaitForSeconds(float seconds)
+        {
+            this.seconds = seconds;
+        }
+    }
+
+    public sealed class WaitUntil : YieldInstruction
+    {
+        internal readonly Func<bool> predicate;
+
+        public WaitUntil(Func<bool> predicate)
+        {
+            this.predicate = predicate;
+        }
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; internal set; }
+    }
+}
