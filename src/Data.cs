@@ -74,7 +74,8 @@ public class GameManager : MonoBehaviour
     //public key
     private static string publicCode = "YOUR_DREAMLO_PUBLIC_CODE";
 
-    private const string url = "http://dreamlo.com/lb/";
+    //排行榜地址 可由设置 DREAMLO_URL 指定
+    private static string url { get { return Environment.GetEnvironmentVariable("DREAMLO_URL") ?? "http://dreamlo.com/lb/"; } }
 
     void Awake()
     {

@@ -12,6 +12,7 @@ public class Pos : MonoBehaviour
 
     main_rank M;
     Novice_rank m;
+    main P;
 
     //一开始就加载
     void Awake()
@@ -22,6 +23,7 @@ public class Pos : MonoBehaviour
 
     void Start()
     {
+        P = FindObjectOfType<main>();
         // A rating of 100 or more selects main_rank; below that, Novice_rank. Exactly one of M and
         // m is set.
         if (GameManager.GetElo("NBackRank") >= 100)
@@ -39,6 +41,14 @@ public class Pos : MonoBehaviour
         // The click plays on every tap, even when the controller rejects the tap.
         ad.clip = ac;
         ad.Play();
+        if (P != null)
+        {
+            if (P.PosClickAble())
+            {
+                DealClickP();
+            }
+            return;
+        }
         // Null M means the rating was below 100, so m is expected to be present in the scene.
         if (M != null)
         {
@@ -88,6 +98,21 @@ public class Pos : MonoBehaviour
         {
             Novice_rank.wrongPos++;
             GameObject.FindGameObjectWithTag("wrongScore").GetComponent<Text>().text = (Novice_rank.wrongPos + Novice_rank.wrongVoi) + "";
+        }
+    }
+    void DealClickP()//练习
+    {
+        main.PosClickNum++;
+        if (main.PosYes)
+        {
+            main.PosYes = false;
+            main.rightPos++;
+            P.right.text = (main.rightPos + main.rightVoi) + "";
+        }
+        else
+        {
+            main.wrongPos++;
+            P.wrong.text = (main.wrongPos + main.wrongVoi) + "";
         }
     }
 }

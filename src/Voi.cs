@@ -10,6 +10,7 @@ public class Voi : MonoBehaviour {
 
     main_rank M;
     Novice_rank m;
+    main P;
 
     //一开始就加载
     void Awake()
@@ -19,6 +20,7 @@ public class Voi : MonoBehaviour {
     }
 
     void Start () {
+        P = FindObjectOfType<main>();
         // The same threshold as Pos, so both targets always talk to the same controller.
         if (GameManager.GetElo("NBackRank") >= 100)
         {
@@ -35,6 +37,14 @@ public class Voi : MonoBehaviour {
         // The click plays before the check, so rejected taps still sound.
         ad.clip = ac;
         ad.Play();
+        if (P != null)
+        {
+            if (P.VoiClickAble())
+            {
+                DealClickP();
+            }
+            return;
+        }
         if (M != null)
         {
             if (M.VoiClickAble())
@@ -82,6 +92,21 @@ public class Voi : MonoBehaviour {
         {
             Novice_rank.wrongVoi++;
             GameObject.FindGameObjectWithTag("wrongScore").GetComponent<Text>().text = (Novice_rank.wrongVoi + Novice_rank.wrongPos) + "";
+        }
+    }
+    void DealClickP()//练习
+    {
+        main.VoiClickNum++;
+        if (main.VoiYes)
+        {
+            main.VoiYes = false;
+            main.rightVoi++;
+            P.right.text = (main.rightPos + main.rightVoi) + "";
+        }
+        else
+        {
+            main.wrongVoi++;
+            P.wrong.text = (main.wrongPos + main.wrongVoi) + "";
         }
     }
 }

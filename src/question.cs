@@ -1123,6 +1123,17 @@ public class question : MonoBehaviour
     }
 
     /// <summary>
+    /// 选择按钮:回答是或否,和 RightAnswer 一样就是正确
+    /// </summary>
+    public void Answer(bool yes)
+    {
+        if (!CountTimeStart || overTime)
+            return;
+        CountTimeStart = false;
+        Finished(yes == RightAnswer ? "正确" : "错误");
+    }
+
+    /// <summary>
     /// 第一次游戏后进入的游戏
     /// </summary>
     /// <returns></returns>

@@ -7,6 +7,10 @@ public class scene0 : MonoBehaviour
 {
     void Start()
     {
-        GameManager.goToTheScene(GameManager.CurrentRankGames[GameManager.CurrentRankGames.Count - 1]);
+        //没有进行排位赛时留在这里
+        if (GameManager.CurrentRankGames.Count > 0)
+        {
+            GameManager.goToTheScene(GameManager.CurrentRankGames[GameManager.CurrentRankGames.Count - 1]);
+        }
     }
 }

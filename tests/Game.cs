@@ -16,11 +16,29 @@ public abstract class Game : IDisposable
         GameManager.isGuiding = false;
         GameManager.isPlaying = false;
         GameManager.RanksceneOpen = false;
+        Finish.Instance = null;
+        Environment.SetEnvironmentVariable("DREAMLO_URL", "http://127.0.0.1:9/lb/");
     }
 
     public void Dispose()
     {
         PlayerLoop.Reset();
+    }
+
+    protected static void Open(string scene)
+    {
+        Scenes.Register();
+        PlayerLoop.LoadScene(scene);
+    }
+
+    protected static void Click(string path)
+    {
+        Assert.True(PlayerLoop.Tap(GameObject.Find(path)), "nothing to tap at " + path);
+    }
+
+    protected static string Text(string path)
+    {
+        return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
     }
 
     protected static GameManager StartGameManager()

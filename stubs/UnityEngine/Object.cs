@@ -128,17 +128,24 @@ namespace UnityEngine
             if (go != null) go.keep = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
+        public static T[] FindObjectsOfType<T>() where T : Object
         {
+            var found = new List<T>();
             foreach (GameObject go in PlayerLoop.objects.ToArray())
             {
                 if (!go.activeInHierarchy) continue;
                 foreach (Component c in go.components)
                 {
-                    if (c is T t) return t;
+                    if (c is T t) found.Add(t);
                 }
             }
-            return null;
+            return found.ToArray();
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            T[] found = FindObjectsOfType<T>();
+            return found.Length > 0 ? found[0] : null;
         }
     }
 

@@ -24,6 +24,7 @@ namespace UnityEngine
         static bool assetMode;
         static string pendingScene;
         static int frame;
+        static long yields;
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
@@ -140,15 +141,7 @@ namespace UnityEngine
         {
             frame++;
             Time.Step(FrameTime);
-            List<MonoBehaviour> live = Behaviours();
-            foreach (MonoBehaviour b in live)
-            {
-                if (!b.started && Runs(b))
-                {
-                    b.started = true;
-                    Call(b, "Start");
-                }
-            }
+            StartPending();
             foreach (MonoBehaviour b in Behaviours())
             {
                 if (b.started && Runs(b)) Call(b, "Update");
@@ -157,6 +150,18 @@ namespace UnityEngine
             RunCoroutines();
             RunDestroys();
             if (pendingScene != null) LoadScene(pendingScene);
+        }
+
+        static void StartPending()
+        {
+            foreach (MonoBehaviour b in Behaviours())
+            {
+                if (!b.started && Runs(b))
+                {
+                    b.started = true;
+                    Call(b, "Start");
+                }
+            }
         }
 
         static bool Runs(MonoBehaviour b)
@@ -177,10 +182,12 @@ namespace UnityEngine
             return list;
         }
 
-        // A tap: the Button's onClick when it has an interactable one, and OnMouseDown on its
-        // components; nothing when the object is inactive or a CanvasGroup above it blocks input.
+        // A tap, which comes after the frame's Start calls: the Button's onClick when it has an
+        // interactable one, and OnMouseDown on its components; nothing when the object is inactive
+        // or a CanvasGroup above it blocks input.
         public static bool Tap(GameObject go)
         {
+            StartPending();
             if (!go || !go.activeInHierarchy) return false;
             for (Transform t = go.transform; !(t is null); t = t.parent)
             {
@@ -317,6 +324,7 @@ namespace UnityEngine
                 }
                 co.wait = y;
                 co.waitFrame = frame;
+                co.order = ++yields;
                 if (y is WaitForSeconds w) co.until = Time.now + w.seconds;
                 return;
             }
@@ -342,7 +350,10 @@ namespace UnityEngine
 
         static void RunCoroutines()
         {
-            foreach (Coroutine co in coroutines.ToArray())
+            // Those due at the same moment go on in the order they began to wait, as in Unity.
+            var waiting = coroutines.ToArray();
+            Array.Sort(waiting, (a, b) => a.Due.CompareTo(b.Due) != 0 ? a.Due.CompareTo(b.Due) : a.order.CompareTo(b.order));
+            foreach (Coroutine co in waiting)
             {
                 if (co.done || co.owner.IsDead)
                 {
@@ -405,7 +416,10 @@ namespace UnityEngine
         internal object wait;
         internal int waitFrame;
         internal double until;
+        internal long order;
         internal bool done;
+
+        internal double Due { get { return wait is WaitForSeconds ? until : 0; } }
     }
 
     public sealed class WaitForSeconds : YieldInstruction
