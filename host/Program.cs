@@ -71,7 +71,8 @@ public static class Program
         return GameObject.Find(path);
     }
 
-    // The scene's name, then every Text that can be seen: active, and under no faded-out CanvasGroup.
+    // The scene's name, then every Text that can be seen: active, and under no faded-out CanvasGroup;
+    // one outside a canvas (a clue digit of the cube board) with its place.
     public static void Show()
     {
         Console.WriteLine("scene: " + PlayerLoop.Scene);
@@ -79,7 +80,11 @@ public static class Program
         {
             string text = g is Text x ? x.text : g is TextMeshProUGUI m ? m.text : null;
             if (text == null || !Visible(g.transform)) continue;
-            Console.WriteLine(PathOf(g.transform) + ": " + text);
+            Transform root = g.transform;
+            while (root.parent != null) root = root.parent;
+            string place = root.GetComponent<Canvas>() != null || root.GetComponent<Finish>() != null ? ""
+                : " (" + g.transform.position.x + ", " + g.transform.position.y + ")";
+            Console.WriteLine(PathOf(g.transform) + place + ": " + text);
         }
     }
 

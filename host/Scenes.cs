@@ -30,6 +30,12 @@ public static class Scenes
             go.AddComponent<broken>();
         });
         PlayerLoop.Prefab("Prefabs/guide/action", go => go.AddComponent<Animator>());
+        // The clue digits of the cube board: a text in place of the digit's picture.
+        for (int i = 0; i < 10; i++)
+        {
+            string digit = i.ToString();
+            PlayerLoop.Prefab("Prefabs/cubeLogic/Bxing/x" + i, go => go.AddComponent<Text>().text = digit);
+        }
     }
 
     static void Build(string scene)

@@ -114,6 +114,11 @@ public class GameManager : MonoBehaviour
 
             path_RankCompareDatas = Application.persistentDataPath + "/RankCompare.json";//读取文件
 
+            if (System.IO.File.Exists(path_HightRankDatas))
+            {
+                NowRankDatas = JsonMapper.ToObject(System.IO.File.ReadAllText(path_HightRankDatas));
+            }
+
         }
 
     }
@@ -165,6 +170,10 @@ public class GameManager : MonoBehaviour
         System.IO.StreamWriter file = new System.IO.StreamWriter(path, false);
         file.Write(x);
         file.Close();
+        if (path == path_HightRankDatas)
+        {
+            NowRankDatas = JsonMapper.ToObject(x);
+        }
         print("保存成功!");
     }
     public static void goToTheScene(string next)

@@ -85,6 +85,8 @@ public class MakeDan : MonoBehaviour
         StartCoroutine(GameManager.GetNameAndScore(callBack));
         StartCoroutine(GameManager.CreateNameAndScore(username,elo));
         GameManager.isPlaying = false;
+        //排位赛结束 引导也结束
+        GameManager.isGuiding = false;
     }
 
     public void callBack(List<UserData> datas)

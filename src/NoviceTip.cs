@@ -29,6 +29,7 @@ public class NoviceTip : MonoBehaviour
         guideGameObject = FindObjectOfType<MainGuide>().gameObject;
         GameManager.Show(guideGameObject);
         GameManager.isGuiding = true;
+        PlayerPrefs.SetInt("Novice", 0);
         stepController = FindObjectOfType<IndexStepController>();
         stepController.ExcuteStep(0);
         //不再是点击进游戏，不能再在enterthegame 中点击

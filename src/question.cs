@@ -1057,7 +1057,7 @@ public class question : MonoBehaviour
             Resources.Load<Sprite>("Graphic/voiceLogic/侦探");
         FindObjectOfType<fade_in_out>().UI_fade_in();
 
-        GameObject go = GameObject.Find("Canvas/QuestionContent/同步文字");
+        GameObject go = GameObject.Find("Canvas/QuestionContent").transform.Find("同步文字").gameObject;
         go.SetActive(true);
         go.GetComponent<Text>().text = "";//清空问的内容
 

@@ -57,6 +57,9 @@ public class setName : MonoBehaviour
         {
             case 0:
                 PlayerPrefs.SetString("userName", name_new);
+                //新玩家 初始化并作为新手
+                GameManager.UserInit();
+                PlayerPrefs.SetInt("Novice", 1);
                 GameManager.Hide(transform.parent.gameObject);
                 GameManager.Show(GameObject.Find("Canvas/真实水平"));
                 GameObject.FindGameObjectWithTag("showName").GetComponent<Text>().text = name_new;
