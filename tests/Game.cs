@@ -19,6 +19,7 @@ public abstract class Game : IDisposable
         GameManager.isGuiding = false;
         GameManager.isPlaying = false;
         GameManager.RanksceneOpen = false;
+        GameManager.isSend = false;
         Finish.Instance = null;
         Environment.SetEnvironmentVariable("DREAMLO_URL", "http://127.0.0.1:9/lb/");
     }

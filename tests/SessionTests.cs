@@ -51,6 +51,39 @@ public class SessionTests : Game
         Assert.Empty(PlayerLoop.Errors);
     }
 
+    [Theory]
+    [InlineData(150, 100, "中级", 3, "jiaxing")]
+    [InlineData(190, 200, "特级", 3, "降")]
+    [InlineData(900, 900, "最强", 21, "不变")]
+    public void DanShowShowsTitleStarsPictureAndVoice(int elo, int before, string title, int stars, string voice)
+    {
+        NewPlayer();
+        GameManager.CurrentRankGames.Clear();
+        GameManager.CurrentRankGames.AddRange(new[] { "NBackRank", "CubeLogicRank", "VoiceLogicRank" });
+        foreach (string game in GameManager.CurrentRankGames) PlayerPrefs.SetInt("elo_" + game, elo);
+        PlayerPrefs.SetInt("Pre_elo_master", before);
+        PlayerPrefs.SetInt("HasRank", 1);
+        Open("DanShow");
+        PlayerLoop.Advance(3.1f);
+
+        Assert.Equal(title, Text("Canvas/段位"));
+        Assert.Equal(title == "中级" ? new Color32(239, 230, 30, 255) : title == "特级" ? new Color32(239, 38, 30, 255) : Color.red,
+            GameObject.Find("Canvas/段位").GetComponent<UnityEngine.UI.Text>().color);
+        Transform row = GameObject.Find("Canvas/stars").transform;
+        if (elo < 800)
+        {
+            Assert.Equal(stars, Enumerable.Range(0, 4).Count(i => row.GetChild(i).GetComponent<UnityEngine.UI.Image>().material != null));
+        }
+        else
+        {
+            Assert.Equal("× " + stars, Text("Canvas/stars/star0/数量"));
+            Assert.Null(GameObject.Find("Canvas/stars/star1"));
+        }
+        Assert.Equal(GameManager.GetDan("master") + " 1", GameObject.FindGameObjectWithTag("dan").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.Equal(voice, Object.FindObjectOfType<MakeDan>().AC.name);
+        Assert.Equal((0, elo), (PlayerPrefs.GetInt("HasRank"), PlayerPrefs.GetInt("Pre_elo_master")));
+    }
+
     // Plays a ranked game the way a player who knows the answers would.
     static void Play(string game)
     {
