@@ -15,13 +15,6 @@ public class NBGameManager : MonoBehaviour
     string data_dan;
     void Awake()
     {
-        // These values are overwritten on every Awake, so the saved level and rank always start at
-        // their initial values.
-        PlayerPrefs.SetInt("lev", 1);
-        PlayerPrefs.SetString("user", "生铁");
-        PlayerPrefs.SetInt("nb_elo", 0);
-
-
         dan_nb = new List<int>();
 
         Dictionary<string, int[]> dan = new Dictionary<string, int[]>();
