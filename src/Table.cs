@@ -32,6 +32,7 @@ public class Table : MonoBehaviour
             begin = true;
             if (GameManager.isGuiding)
             {
+                GameManager.Show(GameObject.Find("Canvas/Mask"));
                 FindObjectOfType<CubeLogicGuide>().DelAll();
                 StartCoroutine(GuideOver());
             }
