@@ -1602,9 +1602,9 @@ public class question : MonoBehaviour
                           first_in_which_List != second_in_which_List)
                 {
                     // Two groups join here. Entries in list[0]'s group that hold list[0]'s value
-                    // are set to list[1]'s value. The group is then copied into list[1]'s group
-                    // and removed. Dictionary.Add throws on a repeated key, so a name must live in
-                    // one group only.
+                    // are set to list[1]'s value, and the others to the opposite one. The group is
+                    // then copied into list[1]'s group and removed. Dictionary.Add throws on a
+                    // repeated key, so a name must live in one group only.
                     bool toSame = ALLopsList[second_in_which_List][list[1]];
                     bool toMove = ALLopsList[first_in_which_List][list[0]];
                     foreach (var keys in new List<string>(ALLopsList[first_in_which_List].Keys))
@@ -1612,6 +1612,10 @@ public class question : MonoBehaviour
                         if (ALLopsList[first_in_which_List][keys] == toMove)
                         {
                             ALLopsList[first_in_which_List][keys] = toSame;
+                        }
+                        else
+                        {
+                            ALLopsList[first_in_which_List][keys] = !toSame;
                         }
                     }
                     ALLopsList[first_in_which_List].ToList().ForEach(x => ALLopsList[second_in_which_List].Add(x.Key, x.Value));
@@ -1646,6 +1650,10 @@ public class question : MonoBehaviour
                         if (ALLopsList[first_in_which_List][keys] == toMove)
                         {
                             ALLopsList[first_in_which_List][keys] = !toSame;
+                        }
+                        else
+                        {
+                            ALLopsList[first_in_which_List][keys] = toSame;
                         }
                     }
                     ALLopsList[first_in_which_List].ToList().ForEach(x => ALLopsList[second_in_which_List].Add(x.Key, x.Value));
@@ -1703,7 +1711,8 @@ public class question : MonoBehaviour
     
 
     /// <summary>
-    /// True when an earlier clue already names both, in either order.
+    /// True when an earlier clue already names both, in either order, or when the clues so far
+    /// already link them: one age chain or one personality group holds both.
     /// </summary>
     public bool ListHasThey(List<string> list)
     {
@@ -1717,6 +1726,11 @@ public class question : MonoBehaviour
                     return true;
                 }
             }
+        }
+        //间接联系起来的两个人也要检查,否则会出现矛盾的条件
+        if (ALLRelationList.Exists(s => s.Contains(list[0]) && s.Contains(list[1])) || Dater_compar_ops(list))
+        {
+            return true;
         }
 
         return false;
