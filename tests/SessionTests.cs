@@ -57,7 +57,9 @@ public class SessionTests : Game
     [InlineData(900, 900, "最强", 21, "不变")]
     public void DanShowShowsTitleStarsPictureAndVoice(int elo, int before, string title, int stars, string voice)
     {
-        NewPlayer();
+        UseLeaderboard();
+        string name = NewPlayer();
+        Board("YOUR_DREAMLO_PRIVATE_CODE/add/" + name + "/999");
         GameManager.CurrentRankGames.Clear();
         GameManager.CurrentRankGames.AddRange(new[] { "NBackRank", "CubeLogicRank", "VoiceLogicRank" });
         foreach (string game in GameManager.CurrentRankGames) PlayerPrefs.SetInt("elo_" + game, elo);
@@ -82,6 +84,8 @@ public class SessionTests : Game
         Assert.Equal(GameManager.GetDan("master") + " 1", GameObject.FindGameObjectWithTag("dan").GetComponent<UnityEngine.UI.Image>().sprite.name);
         Assert.Equal(voice, Object.FindObjectOfType<MakeDan>().AC.name);
         Assert.Equal((0, elo), (PlayerPrefs.GetInt("HasRank"), PlayerPrefs.GetInt("Pre_elo_master")));
+        PlayerLoop.Advance(0.1f);
+        Assert.Equal(elo, Scores("YOUR_DREAMLO_PUBLIC_CODE")[name]);
     }
 
     // Plays a ranked game the way a player who knows the answers would.
