@@ -43,11 +43,6 @@ namespace UnityEngine
             return base.GetHashCode();
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().Name + ")";
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return Clone(original, null, null);
@@ -382,7 +377,7 @@ namespace UnityEngine
         public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
 
         // Rotation about z in degrees; nothing else of a rotation is needed here.
-        public float angle { get; set; }
+        internal float angle;
 
         public Transform parent
         {

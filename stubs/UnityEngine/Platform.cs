@@ -191,17 +191,13 @@ namespace UnityEngine
         public AudioClip clip;
         public bool playOnAwake = true;
 
-        public bool isPlaying { get; private set; }
-
         public void Play()
         {
-            isPlaying = true;
         }
     }
 
     public class SpriteRenderer : Behaviour
     {
-        public Sprite sprite;
     }
 
     public struct AnimatorStateInfo

@@ -37,10 +37,6 @@ namespace UnityEngine
             return a + (b - a) * t;
         }
 
-        public override string ToString()
-        {
-            return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")";
-        }
     }
 
     public struct Vector2
@@ -53,10 +49,6 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public override string ToString()
-        {
-            return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")";
-        }
     }
 
     public struct Quaternion
@@ -85,10 +77,6 @@ namespace UnityEngine
         public static Color cyan { get { return new Color(0, 1, 1); } }
         public static Color white { get { return new Color(1, 1, 1); } }
 
-        public override string ToString()
-        {
-            return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")";
-        }
     }
 
     public struct Color32
