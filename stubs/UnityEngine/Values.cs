@@ -36,7 +36,6 @@ namespace UnityEngine
             t = Mathf.Clamp01(t);
             return a + (b - a) * t;
         }
-
     }
 
     public struct Vector2
@@ -48,7 +47,6 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
         }
-
     }
 
     public struct Quaternion
