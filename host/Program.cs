@@ -40,20 +40,20 @@ public static class Program
                 PlayerLoop.Advance(float.Parse(rest, CultureInfo.InvariantCulture));
                 break;
             case "click":
-                if (!PlayerLoop.Tap(Active(rest))) Console.WriteLine("nothing to click at " + rest);
+                if (!PlayerLoop.Tap(GameObject.Find(rest))) Console.WriteLine("nothing to click at " + rest);
                 break;
             case "mouse":
                 var at = new Vector3(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture));
-                if (!PlayerLoop.Tap(Active(p[2]), at)) Console.WriteLine("nothing to click at " + p[2]);
+                if (!PlayerLoop.Tap(GameObject.Find(p[2]), at)) Console.WriteLine("nothing to click at " + p[2]);
                 break;
             case "type":
                 string[] t = rest.Split(' ', 2);
-                var field = Active(t[0])?.GetComponent<InputField>();
+                var field = GameObject.Find(t[0])?.GetComponent<InputField>();
                 if (field == null) Console.WriteLine("no input field at " + t[0]);
                 else field.text = t.Length > 1 ? t[1] : "";
                 break;
             case "choose":
-                var dropdown = Active(p[0])?.GetComponent<Dropdown>();
+                var dropdown = GameObject.Find(p[0])?.GetComponent<Dropdown>();
                 if (dropdown == null) Console.WriteLine("no dropdown at " + p[0]);
                 else dropdown.value = int.Parse(p[1]);
                 break;
@@ -64,11 +64,6 @@ public static class Program
                 Console.WriteLine("? " + command);
                 break;
         }
-    }
-
-    static GameObject Active(string path)
-    {
-        return GameObject.Find(path);
     }
 
     // The scene's name, then every Text that can be seen: active, and under no faded-out CanvasGroup;

@@ -198,7 +198,7 @@ namespace UnityEngine
             var c = (T)Activator.CreateInstance(typeof(T), true);
             c.gameObject = this;
             components.Add(c);
-            if (c is MonoBehaviour b) PlayerLoop.AwakeIfActive(b);
+            PlayerLoop.Activate(this);
             return c;
         }
 

@@ -48,25 +48,25 @@ namespace UnityEngine
         // A prefab for Resources.Load: built apart from the scene, never awake itself.
         public static GameObject Prefab(string path, Action<GameObject> build)
         {
+            GameObject go = Asset(path.Substring(path.LastIndexOf('/') + 1), build);
+            Resources.prefabs[Resources.Key(path)] = go;
+            return go;
+        }
+
+        // An object outside the scene, with what build puts on it.
+        internal static GameObject Asset(string name, Action<GameObject> build = null)
+        {
             assetMode = true;
             try
             {
-                var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-                build(go);
-                Resources.prefabs[Resources.Key(path)] = go;
+                var go = new GameObject(name);
+                build?.Invoke(go);
                 return go;
             }
             finally
             {
                 assetMode = false;
             }
-        }
-
-        internal static GameObject Asset(string name)
-        {
-            assetMode = true;
-            try { return new GameObject(name); }
-            finally { assetMode = false; }
         }
 
         public static void Reset()
@@ -122,13 +122,6 @@ namespace UnityEngine
                 }
             }
             foreach (Transform child in go.transform.children.ToArray()) Activate(child.gameObject);
-        }
-
-        internal static void AwakeIfActive(MonoBehaviour b)
-        {
-            if (suspended > 0 || b.gameObject.isAsset || !b.gameObject.activeInHierarchy) return;
-            b.awoken = true;
-            Call(b, "Awake");
         }
 
         public static void Advance(float seconds)
