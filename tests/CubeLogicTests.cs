@@ -143,13 +143,17 @@ public class CubeLogicTests : Game
         Assert.Equal(1f, GameObject.Find("Canvas/Mask").GetComponent<CanvasGroup>().alpha);
         Assert.False(GameObject.Find("Table").transform.GetChild(0).gameObject.activeSelf);
         Assert.True(AdvanceUntil(() => steps.step_current == 2, 30));
+        int before = 0;
         foreach (var (cell, next) in new[] { (14, 3), (16, 4), (17, 5), (20, 7), (22, 9) })
         {
             Assert.True(AdvanceUntil(() => GameObject.Find("Canvas/board/Image (" + cell + ")/hand") != null, 5), "no hand on " + cell);
+            Assert.False(PlayerLoop.Tap(GameObject.Find("Canvas/board/Image (" + before + ")")), "the mask lets a tap outside its hole through");
+            Assert.Equal(next - 1, steps.step_current);
             Click("Canvas/board/Image (" + cell + ")");
             PlayerLoop.Frame();
             Assert.Equal(next, steps.step_current);
             Assert.Equal("dianguode", GameObject.Find("Canvas/board/Image (" + cell + ")").GetComponent<Image>().sprite.name);
+            before = cell;
         }
         Assert.True(AdvanceUntil(() => steps.step_current == 11, 10));
         Assert.NotNull(GameObject.Find("Canvas/board/Image (10)/gestureNoAnim(Clone)"));

@@ -151,7 +151,7 @@ public class NBackTests : Game
     }
 
     [Fact]
-    public void TutorialAdvancesByItsButtonsThenStartsTheRound()
+    public void TutorialAdvancesByItsButtonsAndTheLitPlaceThenStartsTheRound()
     {
         GameManager.isGuiding = true;
         Ranked(150, "平凡");
@@ -161,6 +161,8 @@ public class NBackTests : Game
         Assert.Equal(7, steps.step_current);
         Assert.Null(GameObject.Find("Canvas/Mask/不一样"));
 
+        Assert.False(PlayerLoop.Tap(GameObject.Find("Canvas/位置")), "the mask lets a tap outside its hole through");
+        Assert.Equal(7, steps.step_current);
         Click("Canvas/语音");
         Assert.True(AdvanceUntil(() => steps.step_current == 14, 60));
         Assert.Equal(1f, GameObject.Find("Canvas/border_guide").GetComponent<CanvasGroup>().alpha);

@@ -176,9 +176,21 @@ namespace UnityEngine
         }
 
         // A tap, which comes after the frame's Start calls: the Button's onClick when it has an
-        // interactable one, and OnMouseDown on its components; nothing when the object is inactive
-        // or a CanvasGroup above it blocks input.
+        // interactable one, and OnMouseDown on its components; nothing when the object is inactive,
+        // a CanvasGroup above it blocks input, or a shown raycast filter of its canvas (the tutorial
+        // mask) catches the tap's point: the object's own position, or the mouse position.
         public static bool Tap(GameObject go)
+        {
+            return go && TapAt(go, go.transform.position);
+        }
+
+        public static bool Tap(GameObject go, Vector3 mousePosition)
+        {
+            Input.mousePosition = mousePosition;
+            return TapAt(go, mousePosition);
+        }
+
+        static bool TapAt(GameObject go, Vector3 point)
         {
             StartPending();
             if (!go || !go.activeInHierarchy) return false;
@@ -187,6 +199,7 @@ namespace UnityEngine
                 var group = t.GetComponent<CanvasGroup>();
                 if (group != null && (!group.interactable || !group.blocksRaycasts)) return false;
             }
+            if (Caught(go, point)) return false;
             var button = go.GetComponent<UnityEngine.UI.Button>();
             if (button != null && button.enabled && button.interactable)
             {
@@ -200,10 +213,38 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool Tap(GameObject go, Vector3 mousePosition)
+        // A filter under the same canvas, shown, not holding go, that takes the point for itself.
+        static bool Caught(GameObject go, Vector3 point)
         {
-            Input.mousePosition = mousePosition;
-            return Tap(go);
+            Transform canvas = CanvasOf(go.transform);
+            if (canvas is null) return false;
+            foreach (GameObject other in objects.ToArray())
+            {
+                if (!other.activeInHierarchy || CanvasOf(other.transform) != canvas || Holds(other.transform, go.transform)) continue;
+                bool shown = true;
+                for (Transform t = other.transform; !(t is null); t = t.parent)
+                {
+                    var group = t.GetComponent<CanvasGroup>();
+                    if (group != null && (group.alpha <= 0 || !group.blocksRaycasts)) shown = false;
+                }
+                foreach (Component c in other.components.ToArray())
+                {
+                    if (shown && c is ICanvasRaycastFilter filter && filter.IsRaycastLocationValid(point, Camera.main)) return true;
+                }
+            }
+            return false;
+        }
+
+        static Transform CanvasOf(Transform t)
+        {
+            while (!(t is null) && t.GetComponent<Canvas>() == null) t = t.parent;
+            return t;
+        }
+
+        static bool Holds(Transform outer, Transform t)
+        {
+            while (!(t is null) && t != outer) t = t.parent;
+            return !(t is null);
         }
 
         static MethodInfo Method(Type type, string name)
