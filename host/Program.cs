@@ -78,7 +78,7 @@ public static class Program
             Transform root = g.transform;
             while (root.parent != null) root = root.parent;
             string place = root.GetComponent<Canvas>() != null || root.GetComponent<Finish>() != null ? ""
-                : " (" + g.transform.position.x + ", " + g.transform.position.y + ")";
+                : " (" + g.transform.position.x.ToString("0.##", CultureInfo.InvariantCulture) + ", " + g.transform.position.y.ToString("0.##", CultureInfo.InvariantCulture) + ")";
             Console.WriteLine(PathOf(g.transform) + place + ": " + text);
         }
     }

@@ -36,6 +36,13 @@ public static class Scenes
             string digit = i.ToString();
             PlayerLoop.Prefab("Prefabs/cubeLogic/Bxing/x" + i, go => go.AddComponent<Text>().text = digit);
         }
+        // The N-back squares, of which one is lit a step, and the two skins of each answer button.
+        for (int i = 0; i < 5; i++) PlayerLoop.Prefab("Prefabs/nback/fn" + i, go => go.AddComponent<Text>().text = "■");
+        for (int i = 0; i < 2; i++)
+        {
+            PlayerLoop.Prefab("Prefabs/nback/position" + i, go => go.AddComponent<Text>().text = "位置");
+            PlayerLoop.Prefab("Prefabs/nback/voice" + i, go => go.AddComponent<Text>().text = "语音");
+        }
     }
 
     static void Build(string scene)
@@ -226,7 +233,6 @@ public static class Scenes
         {
             go.AddComponent<Image>();
             go.AddComponent<AudioSource>();
-            Label("Text", go, go.name);
         }
         position.AddComponent<Pos>();
         voice.AddComponent<Voi>();

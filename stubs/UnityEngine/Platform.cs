@@ -191,8 +191,10 @@ namespace UnityEngine
         public AudioClip clip;
         public bool playOnAwake = true;
 
+        // The console player's speaker: the clip's name on standard output.
         public void Play()
         {
+            if (clip != null) System.Console.WriteLine("♪ " + clip.name);
         }
     }
 
