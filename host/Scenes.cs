@@ -149,17 +149,15 @@ public static class Scenes
         Make("index").AddComponent<index>();
         Make("AD").AddComponent<AD>();
         GameObject canvas = Canvas();
-        Button start = Press("开始", canvas, "开始排位", GameManager.StartRank);
-        string name = PlayerPrefs.GetString("userName");
-
-        GameObject naming = Panel("起名", canvas, name == "");
+        GameObject naming = Panel("起名", canvas, true);
         var input = Make("昵称", naming, "set_name").AddComponent<InputField>();
         input.placeholder = Label("Placeholder", input.gameObject, "请输入昵称");
         Button ok = Press("确定", naming, "确定");
         ok.gameObject.AddComponent<CanvasGroup>();
         ok.gameObject.AddComponent<setName>();
-        GameObject level = Panel("真实水平", canvas, name != "");
-        Label("名字", level, name, "showName");
+        GameObject level = Panel("真实水平", canvas, false);
+        Label("名字", level, "", "showName");
+        Button start = Press("开始", level, "开始排位", GameManager.StartRank);
 
         GameObject tip = Panel("NoviceTip", canvas, false);
         var novice = tip.AddComponent<NoviceTip>();
@@ -173,7 +171,7 @@ public static class Scenes
         var fade = danPanel.AddComponent<to_fade_out>();
         Press("关闭", danPanel, "关闭", fade.UI_fade_out);
         Press("段位", canvas, "段位", fade.UI_fade_in);
-        GameObject intro = Panel("dan_introduce", canvas, false, "dan_introduce");
+        GameObject intro = Panel("dan_introduce", danPanel, false, "dan_introduce");
         for (int i = 0; i < Tiers.Length; i++)
         {
             Label(Tiers[i], intro, Tiers[i] + ": " + i * 100 + (i < 7 ? " - " + (i * 100 + 99) : " 以上")).gameObject.SetActive(false);
@@ -187,7 +185,7 @@ public static class Scenes
         dropdown.onValueChanged.AddListener(menu.AddComponent<MenuDropDown>().Drop_select);
         GameObject sound = Make("声音菜单", canvas);
         Press("关闭", sound, "关闭").gameObject.AddComponent<VoiceMenu>();
-        GameObject help = Panel("说明", canvas, false);
+        GameObject help = Panel("说明页", canvas, false);
         var helpFade = help.AddComponent<fade_out>();
         Label("Text", help, "三个小游戏的平均分决定你的段位");
         Press("关闭", help, "关闭", helpFade.UI_fade_out);

@@ -1,12 +1,25 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class index : MonoBehaviour
 {
+    void Start()
+    {
+        //已有名字 直接显示名字 不再起名
+        string name = PlayerPrefs.GetString("userName");
+        if (name != "")
+        {
+            GameManager.Hide(GameObject.Find("Canvas/起名"));
+            GameManager.Show(GameObject.Find("Canvas/真实水平"));
+            GameObject.FindGameObjectWithTag("showName").GetComponent<Text>().text = name;
+        }
+    }
+
     /// <summary>
-    /// 是否有一次排位赛  StartRank 置为1, MakeDan 显示段位后清零
+    /// 玩家是否已有段位
     /// </summary>
     public bool HasRank()
     {
-        return PlayerPrefs.GetInt("HasRank") == 1;
+        return GameManager.GetDan("master") != "";
     }
 }

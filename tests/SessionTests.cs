@@ -6,12 +6,15 @@ using Xunit;
 public class SessionTests : Game
 {
     [Fact]
-    public void StartButtonLeadsThroughScene0IntoARankedGame()
+    public void ReturningPlayerSeesTheirNameAndStartsThroughScene0IntoARankedGame()
     {
+        string name = NewPlayer();
         Open("start");
-        Assert.Equal("开始排位", Text("Canvas/开始/Text"));
+        PlayerLoop.Frame();
+        Assert.Equal((0f, 1f), (GameObject.Find("Canvas/起名").GetComponent<CanvasGroup>().alpha, GameObject.Find("Canvas/真实水平").GetComponent<CanvasGroup>().alpha));
+        Assert.Equal(name, Text("Canvas/真实水平/名字"));
 
-        Click("Canvas/开始");
+        Click("Canvas/真实水平/开始");
         PlayerLoop.Frame();
         Assert.Equal("scene0", PlayerLoop.Scene);
         PlayerLoop.Advance(0.1f);
@@ -27,7 +30,7 @@ public class SessionTests : Game
         UseLeaderboard();
         string name = NewPlayer();
         Open("start");
-        Click("Canvas/开始");
+        Click("Canvas/真实水平/开始");
         var played = new List<string>();
         while (AdvanceUntil(() => PlayerLoop.Scene != "scene0" && PlayerLoop.Scene != "start", 1) && PlayerLoop.Scene != "DanShow")
         {

@@ -24,6 +24,7 @@ public class StartSceneTests : Game
         UseLeaderboard();
         string name = "新" + Guid.NewGuid().ToString("N").Substring(0, 6);
         Open("start");
+        Assert.False(PlayerLoop.Tap(GameObject.Find("Canvas/真实水平/开始")));
         EnterName(" " + name + " ");
 
         Assert.Equal(name, PlayerPrefs.GetString("userName"));
@@ -74,7 +75,7 @@ public class StartSceneTests : Game
         Assert.True(GameObject.Find("Canvas/Mask/ClickStartButton").activeSelf);
         PlayerLoop.Advance(1);
         Material hole = GameObject.Find("Canvas/Mask").GetComponent<Image>().material;
-        Assert.Equal(GameObject.Find("Canvas/开始").transform.position, hole.GetVector("_Center"));
+        Assert.Equal(GameObject.Find("Canvas/真实水平/开始").transform.position, hole.GetVector("_Center"));
         Assert.Equal(50f, hole.GetFloat("_SliderX"));
     }
 
@@ -95,19 +96,24 @@ public class StartSceneTests : Game
     }
 
     [Fact]
-    public void DanIntroductionOpensOnceThePanelHasFadedIn()
+    public void DanIntroductionShowsThePlayersTierOnceThePanelHasFadedIn()
     {
         NewPlayer();
         PlayerPrefs.SetString("dan_master", "见智");
-        PlayerPrefs.SetInt("HasRank", 1);
+        PlayerPrefs.SetInt("HasRank", 0);
         Open("start");
         Click("Canvas/段位");
         PlayerLoop.Advance(0.5f);
-        Assert.Equal(0f, Alpha("Canvas/dan_introduce"));
+        Assert.Equal(0f, Alpha("Canvas/段位介绍/dan_introduce"));
         PlayerLoop.Advance(2);
-        Assert.Equal(1f, Alpha("Canvas/dan_introduce"));
-        Assert.Equal("见智: 200 - 299", Text("Canvas/dan_introduce/见智"));
-        Assert.Null(GameObject.Find("Canvas/dan_introduce/平凡"));
+        Assert.Equal(1f, Alpha("Canvas/段位介绍/dan_introduce"));
+        Assert.Equal("见智: 200 - 299", Text("Canvas/段位介绍/dan_introduce/见智"));
+        Assert.Null(GameObject.Find("Canvas/段位介绍/dan_introduce/平凡"));
+
+        Click("Canvas/段位介绍/关闭");
+        PlayerLoop.Advance(3);
+        Assert.Equal(0f, Alpha("Canvas/段位介绍"));
+        Assert.Empty(PlayerLoop.Errors);
     }
 
     [Fact]
