@@ -170,26 +170,28 @@ public static class Scenes
         GameObject danPanel = Panel("段位介绍", canvas, false);
         var fade = danPanel.AddComponent<to_fade_out>();
         Press("关闭", danPanel, "关闭", fade.UI_fade_out);
-        Press("段位", canvas, "段位", fade.UI_fade_in);
+        Press("段位", canvas, "段位", fade.UI_fade_in).transform.localPosition = new Vector3(-300, -400);
         GameObject intro = Panel("dan_introduce", danPanel, false, "dan_introduce");
         for (int i = 0; i < Tiers.Length; i++)
         {
             Label(Tiers[i], intro, Tiers[i] + ": " + i * 100 + (i < 7 ? " - " + (i * 100 + 99) : " 以上")).gameObject.SetActive(false);
         }
 
-        Press("排行榜", canvas, "排行榜", () => GameManager.goToTheScene("rank"));
+        Press("排行榜", canvas, "排行榜", () => GameManager.goToTheScene("rank")).transform.localPosition = new Vector3(300, -400);
         GameObject menu = Make("菜单", canvas);
+        menu.transform.localPosition = new Vector3(-300, 400);
         var dropdown = menu.AddComponent<Dropdown>();
         dropdown.options.Add(new Dropdown.OptionData { text = "菜单" });
         dropdown.captionText = Label("Label", menu, "菜单");
         dropdown.onValueChanged.AddListener(menu.AddComponent<MenuDropDown>().Drop_select);
         GameObject sound = Make("声音菜单", canvas);
+        sound.transform.localPosition = new Vector3(300, 400);
         Press("关闭", sound, "关闭").gameObject.AddComponent<VoiceMenu>();
         GameObject help = Panel("说明页", canvas, false);
         var helpFade = help.AddComponent<fade_out>();
         Label("Text", help, "三个小游戏的平均分决定你的段位");
         Press("关闭", help, "关闭", helpFade.UI_fade_out);
-        Press("说明", canvas, "说明", helpFade.UI_fade_in);
+        Press("说明", canvas, "说明", helpFade.UI_fade_in).transform.localPosition = new Vector3(0, -400);
     }
 
     static readonly string[] NBackSteps =
