@@ -193,12 +193,7 @@ namespace UnityEngine
         static bool TapAt(GameObject go, Vector3 point)
         {
             StartPending();
-            if (!go || !go.activeInHierarchy) return false;
-            for (Transform t = go.transform; !(t is null); t = t.parent)
-            {
-                var group = t.GetComponent<CanvasGroup>();
-                if (group != null && (!group.interactable || !group.blocksRaycasts)) return false;
-            }
+            if (!go || !go.activeInHierarchy || Under(go.transform, g => !g.interactable || !g.blocksRaycasts)) return false;
             if (Caught(go, point)) return false;
             var button = go.GetComponent<UnityEngine.UI.Button>();
             if (button != null && button.enabled && button.interactable)
@@ -220,17 +215,23 @@ namespace UnityEngine
             if (canvas is null) return false;
             foreach (GameObject other in objects.ToArray())
             {
-                if (!other.activeInHierarchy || CanvasOf(other.transform) != canvas || Holds(other.transform, go.transform)) continue;
-                bool shown = true;
-                for (Transform t = other.transform; !(t is null); t = t.parent)
-                {
-                    var group = t.GetComponent<CanvasGroup>();
-                    if (group != null && (group.alpha <= 0 || !group.blocksRaycasts)) shown = false;
-                }
                 foreach (Component c in other.components.ToArray())
                 {
-                    if (shown && c is ICanvasRaycastFilter filter && filter.IsRaycastLocationValid(point, Camera.main)) return true;
+                    if (c is ICanvasRaycastFilter filter && other.activeInHierarchy && CanvasOf(other.transform) == canvas
+                        && !Holds(other.transform, go.transform) && !Under(other.transform, g => g.alpha <= 0 || !g.blocksRaycasts)
+                        && filter.IsRaycastLocationValid(point, Camera.main)) return true;
                 }
+            }
+            return false;
+        }
+
+        // Whether a CanvasGroup on t or above it is off in the way given.
+        static bool Under(Transform t, Predicate<CanvasGroup> off)
+        {
+            for (; !(t is null); t = t.parent)
+            {
+                var group = t.GetComponent<CanvasGroup>();
+                if (group != null && off(group)) return true;
             }
             return false;
         }
