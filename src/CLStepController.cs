@@ -47,8 +47,8 @@ public class CLStepController : MonoBehaviour
     public void ExcuteNextStep(string EventName)
     {
         // Only the current step's own event name advances the guide, so a late or repeated
-        // callback cannot skip a step.
-        if (EventName == steps[step_current].EventName)
+        // callback cannot skip a step. After the last step nothing is left to advance.
+        if (step_current < steps.Length && EventName == steps[step_current].EventName)
         {
             step_current++;
             ExcuteStep(step_current);

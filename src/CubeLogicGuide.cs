@@ -209,8 +209,9 @@ public class CubeLogicGuide : MonoBehaviour
     private void bangClick()
     {
         // Each call adds one more listener and none is removed here, so a cell set up twice runs
-        // DealClick twice per tap.
-        HasHand.GetComponent<Button>().onClick.AddListener(() => { HasHand.GetComponent<CLClick>().DealClick(); });
+        // DealClick twice per tap. The listener keeps its own cell, whatever HasHand holds later.
+        GameObject hand = HasHand;
+        hand.GetComponent<Button>().onClick.AddListener(() => { hand.GetComponent<CLClick>().DealClick(); });
     }
 
 
@@ -247,6 +248,8 @@ public class CubeLogicGuide : MonoBehaviour
     public void HideHandAnim(GameObject g)
     {
         g.transform.GetChild(0).gameObject.SetActive(false);
+        //演示格子上最后加的手势也隐藏
+        g.transform.GetChild(g.transform.childCount - 1).gameObject.SetActive(false);
     }
 
     public void AddCube(GameObject g)

@@ -52,7 +52,7 @@ public class StepController : MonoBehaviour
     public void ExcuteNextStep(string EventName)
     {
         //步骤事件名字对了 才会执行
-        if (EventName == steps[step_current].EventName)
+        if (step_current < steps.Length && EventName == steps[step_current].EventName)
         {
             // The counter moves before the range check, so it can end up one past the last step.
             step_current++;

@@ -155,8 +155,7 @@ public class CubeLogicTests : Game
             Assert.Equal("dianguode", GameObject.Find("Canvas/board/Image (" + cell + ")").GetComponent<Image>().sprite.name);
             before = cell;
         }
-        Assert.True(AdvanceUntil(() => steps.step_current == 11, 10));
-        Assert.NotNull(GameObject.Find("Canvas/board/Image (10)/gestureNoAnim(Clone)"));
+        Assert.True(AdvanceUntil(() => GameObject.Find("Canvas/board/Image (10)/gestureNoAnim(Clone)") != null, 10));
         Assert.True(AdvanceUntil(() => steps.step_current == 12, 10));
         Assert.Equal("table_cube", GameObject.Find("Canvas/board/Image (10)").GetComponent<Image>().sprite.name);
         Assert.True(AdvanceUntil(() => steps.step_current == 14, 10));
