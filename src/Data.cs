@@ -479,7 +479,7 @@ public class GameManager : MonoBehaviour
     /* 控制随机数的生成*/
     public static bool CreateRandom(int n)
     {
-        if (UnityEngine.Random.Range(0, 100) <= n)
+        if (UnityEngine.Random.Range(0, 100) < n)
         {
             return true;
 
@@ -619,6 +619,8 @@ public class GameManager : MonoBehaviour
         if (request.isHttpError || request.isNetworkError)
         {
             print(request.error);
+            //没有回调,下次刷新时再取
+            isSend = false;
         }
         else
         {

@@ -26,8 +26,7 @@ public class Finish : MonoBehaviour
         CanvasGroup canvasGroup=GetComponent<CanvasGroup>();
         canvasGroup.alpha=1;
         canvasGroup.interactable=true;
-        // blocksRaycasts stays false in all three states, even while shown.
-        canvasGroup.blocksRaycasts=false;
+        canvasGroup.blocksRaycasts=true;
     }
 
     public void hidden()

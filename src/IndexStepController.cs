@@ -52,8 +52,9 @@ public class IndexStepController : MonoBehaviour
     public void ExcuteNextStep(string EventName)
     {
 
-        // Advances only when the caller passes the current step's exact event name.
-        if (EventName == steps[step_current].EventName)
+        // Advances only when the caller passes the current step's exact event name, and never
+        // past the last step.
+        if (step_current < steps.Length && EventName == steps[step_current].EventName)
         {
             step_current++;
             ExcuteStep(step_current);

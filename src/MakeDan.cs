@@ -82,8 +82,8 @@ public class MakeDan : MonoBehaviour
 
     public void sendEloToWeb(int elo) {
         
+        //先查有没有这个名字,由 callBack 创建记录
         StartCoroutine(GameManager.GetNameAndScore(callBack));
-        StartCoroutine(GameManager.CreateNameAndScore(username,elo));
         GameManager.isPlaying = false;
         //排位赛结束 引导也结束
         GameManager.isGuiding = false;
@@ -95,10 +95,12 @@ public class MakeDan : MonoBehaviour
         {
             if (data.userName == username)
             {
+                //删除成功后 deleteCallBack 再创建
                 StartCoroutine(GameManager.DeleteNameAndScore(username, deleteCallBack));
+                return;
             }
         }
-        //创建username，的记录
+        //没有这个名字才直接创建username，的记录
         StartCoroutine(GameManager.CreateNameAndScore(username, elo));
     }
 

@@ -132,7 +132,7 @@ public class AD : MonoBehaviour
 
     void Start()
     {
-        Advertisement.Initialize(gameId, false);
+        Advertisement.Initialize(gameId, testMode);
         CanShowAd = true;
     }
 

@@ -50,11 +50,11 @@ public class fade_out : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets alpha directly; UI_alpha is left unchanged, so if it is still 0, Update fades the panel
-    /// back out.
+    /// Sets alpha directly, and UI_alpha with it, so Update leaves the panel shown.
     /// </summary>
     public void UI_fade_in()
     {
+        UI_alpha = 1;
         CG.alpha = 1;
         CG.blocksRaycasts = true;
         CG.interactable = true;

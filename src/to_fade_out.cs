@@ -36,7 +36,7 @@ public class to_fade_out : MonoBehaviour
                 // Snapping at 0.05 ends the easing, since Lerp alone only comes near the target
                 // and never reaches it.
                 CG.alpha = UI_alpha;
-                 GameObject dan_introduce =  GameObject.FindGameObjectWithTag("dan_introduce").gameObject ;
+                 GameObject dan_introduce =  GameObject.FindGameObjectWithTag("dan_introduce");
                 // The rank introduction opens only when a fade-in has just finished and index
                 // reports a rank.
                 if (dan_introduce!=null&&CG.alpha == 1 && FindObjectOfType<index>().HasRank())

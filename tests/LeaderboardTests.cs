@@ -15,10 +15,12 @@ public class LeaderboardTests : Game
     [Fact]
     public void StartRefreshesTheBoardAndRankSceneListsIt()
     {
-        UseLeaderboard();
         string name = NewPlayer();
         PlayerPrefs.SetInt("elo_master", 9000);
         Open("start");
+        PlayerLoop.Advance(0.1f);
+        UseLeaderboard();
+        GameManager.refreshRankDataTime = System.DateTime.Now.AddMinutes(-3);
         PlayerLoop.Advance(0.1f);
 
         Assert.Equal(9000, Scores("YOUR_DREAMLO_PUBLIC_CODE")[name]);

@@ -131,7 +131,7 @@ public class NBackTests : Game
         }, 400);
         Assert.Equal(5, PlayerPrefs.GetInt("lev"));
         PlayerLoop.Advance(1.1f);
-        Assert.Equal(1f, Finish.Instance.GetComponent<CanvasGroup>().alpha);
+        Assert.Equal((1f, true), (Finish.Instance.GetComponent<CanvasGroup>().alpha, Finish.Instance.GetComponent<CanvasGroup>().blocksRaycasts));
 
         PlayerLoop.Reset();
         Finish.Instance = null;

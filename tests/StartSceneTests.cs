@@ -96,7 +96,7 @@ public class StartSceneTests : Game
     }
 
     [Fact]
-    public void DanIntroductionShowsThePlayersTierOnceThePanelHasFadedIn()
+    public void DanIntroductionShowsThePlayersTierAndTheHelpStaysUntilClosed()
     {
         NewPlayer();
         PlayerPrefs.SetString("dan_master", "见智");
@@ -111,8 +111,12 @@ public class StartSceneTests : Game
         Assert.Null(GameObject.Find("Canvas/段位介绍/dan_introduce/平凡"));
 
         Click("Canvas/段位介绍/关闭");
+        Click("Canvas/说明");
         PlayerLoop.Advance(3);
-        Assert.Equal(0f, Alpha("Canvas/段位介绍"));
+        Assert.Equal((0f, 1f), (Alpha("Canvas/段位介绍"), Alpha("Canvas/说明页")));
+        Click("Canvas/说明页/关闭");
+        PlayerLoop.Advance(3);
+        Assert.Equal(0f, Alpha("Canvas/说明页"));
         Assert.Empty(PlayerLoop.Errors);
     }
 
