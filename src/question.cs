@@ -535,7 +535,8 @@ public class question : MonoBehaviour
             {
                 foreach (var rela in ALLRelationList)
                 {
-                    if (rela.Count > 2)
+                    //链里还有没直接说过的两个人,才不问说过的
+                    if (rela.Count > 2 && rela.Exists(x => rela.Exists(y => x != y && !AllQuestions.Exists(q => q.Contains(x) && q.Contains(y)))))
                     {
                         res = false;
                     }
@@ -552,7 +553,6 @@ public class question : MonoBehaviour
     /// </summary>
     private void hideSomeThing()
     {
-        hidAsk();
         GameObject.FindGameObjectWithTag("question").GetComponent<Text>().text = "";
         
 

@@ -23,6 +23,7 @@ public class VoiceLogicTests : Game
     static void Answer(question q, bool right)
     {
         Assert.True(AdvanceUntil(() => q.CountTimeStart, 60));
+        Assert.Equal(0f, GameObject.FindGameObjectWithTag("ask").transform.localPosition.x);
         Click(q.RightAnswer == right ? "Canvas/选择/是" : "Canvas/选择/否");
     }
 
@@ -120,6 +121,18 @@ public class VoiceLogicTests : Game
         q.SaveComparThey(new List<string> { "戊", "乙", "小" });
         q.SaveComparThey(new List<string> { "己", "丁", "大" });
         Assert.Equal(new[] { true, true, false }, new[] { q.CheckAnswerByRela("乙", "戊"), q.CheckAnswerByRela("己", "戊"), q.CheckAnswerByRela("戊", "己") });
+    }
+
+    [Fact]
+    public void AnAgeChainWhosePairsWereAllNamedCanStillBeAskedAbout()
+    {
+        question q = new GameObject("q").AddComponent<question>();
+        foreach (var clue in new[] { new List<string> { "甲", "乙", "大" }, new List<string> { "乙", "丙", "大" }, new List<string> { "甲", "丙", "大" } })
+        {
+            Clues(q).Add(clue);
+            q.SaveComparThey(clue);
+        }
+        Assert.True((bool)typeof(question).GetMethod("checkIsRelation", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(q, new object[] { "甲", "丙" }));
     }
 
     [Fact]
