@@ -614,9 +614,8 @@ public class Novice_rank : MonoBehaviour
         Text levelText = GameObject.FindGameObjectWithTag("level").GetComponent<Text>();
         Text levelText_before = GameObject.FindGameObjectWithTag("level_before").GetComponent<Text>();
         yield return new WaitForSeconds(1F);
-        // A strict compare, while jugeScore uses >=, so a score of exactly 70 counts as a loss
-        // here yet gets the praise text.
-        if (ScoreShow > winRate)
+        // The same compare as jugeScore, so a score of exactly 70 is a win with the praise text.
+        if (ScoreShow >= winRate)
         {
             winCount++;
             // Chance of applause grows with the margin above winRate, e.g. 85 gives (15*100/30) =
@@ -815,9 +814,9 @@ public class Novice_rank : MonoBehaviour
     //随机创建：输入0-100内的自然数n，有n%的概率产生
     public bool CreateRandom(int n)
     {
-        // Range(0,100) yields 0..99, and the check is "> n", so n 0 still wins once in 100 and n
-        // 99 or more always wins.
-        if (UnityEngine.Random.Range(0, 100) > n) return false;
+        // Range(0,100) yields 0..99, and the check is ">= n", so n 0 never wins and n 100 or
+        // more always wins.
+        if (UnityEngine.Random.Range(0, 100) >= n) return false;
         return true;
     }
     /// <summary>

@@ -282,7 +282,7 @@ public class main : MonoBehaviour
         ad.clip = myMusicArray[VoiIndex];
         ad.Play();
         StartCoroutine(iEnumerator());
-        // Each of these CreateRandom(15) checks fires with about a 16% chance (0..15 out of
+        // Each of these CreateRandom(15) checks fires with a 15% chance (0..14 out of
         // 0..99). They randomly swap the two buttons' places and their two visual states, so the
         // player cannot answer from a fixed screen position.
         if (CreateRandom(15))
@@ -373,7 +373,7 @@ public class main : MonoBehaviour
                     if (lev > 1)
                     {
                         // The lower the score, the more likely the extra sound. For example, a
-                        // score of 20 gives re = 60, which is about a 61% chance.
+                        // score of 20 gives re = 60, which is a 60% chance.
                         int re = 50 - (int)score;
                         re = re * 2;
                         if (CreateRandom(re))
@@ -567,18 +567,18 @@ public class main : MonoBehaviour
         // Lights the marker for the current round. Tags run leaf0..leaf(timesNumber-1).
         var leaf = GameObject.FindGameObjectWithTag("leaf" + (times - 1)).GetComponent<Image>();
 
-        leaf.color = new Color(255, 255, 255, 100);
+        leaf.color = new Color(1, 1, 1, 100 / 255f);
 
     }
 
 
     /// <summary>
-    /// Returns true when a roll in 0..99 is at most n, a chance of (n+1)%. For example, n = 15
-    /// gives 16%.
+    /// Returns true when a roll in 0..99 is below n, a chance of n%. For example, n = 15
+    /// gives 15%.
     /// </summary>
     public bool CreateRandom(int n)
     {
-        if (UnityEngine.Random.Range(0, 100) > n)
+        if (UnityEngine.Random.Range(0, 100) >= n)
         {
             return false;
         }

@@ -605,7 +605,7 @@ public class main_rank : MonoBehaviour
                 Text level = GameObject.FindGameObjectWithTag("level").GetComponent<Text>();
                 Text level_before = GameObject.FindGameObjectWithTag("level_before").GetComponent<Text>();
                 yield return new WaitForSeconds(1f);
-                if (ScoreShow > winRate)
+                if (ScoreShow >= winRate)
                 {
                     winCount = winCount + 1;
                     // How far above the win threshold the score sits, scaled to 0..100. This sets
@@ -778,9 +778,9 @@ public class main_rank : MonoBehaviour
 
     public bool CreateRandom(int n)
     {
-        // Range(0, 100) returns 0..99, so the chance of true is (n + 1) in 100. Any n of 99 or
-        // more is always true, and any negative n is never true.
-        if (UnityEngine.Random.Range(0, 100) > n)
+        // Range(0, 100) returns 0..99, so the chance of true is n in 100. Any n of 100 or
+        // more is always true, and any n of 0 or less is never true.
+        if (UnityEngine.Random.Range(0, 100) >= n)
         {
             return false;
         }
