@@ -13,13 +13,13 @@ public class CLStepController : MonoBehaviour
     public Vector3 startCenter;
     void Awake()
     {
-        SetpInit();
+        StepInit();
         canvas = transform.parent.GetComponent<Canvas>();
         mainguide = GetComponent<MainGuide>();
     }
 
 
-    void SetpInit()
+    void StepInit()
     {
         steps = new Step[transform.childCount];
         for (int i = 0; i < transform.childCount; i++)

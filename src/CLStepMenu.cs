@@ -29,10 +29,6 @@ public class CLStepMenu
 
     // 条件语音游戏
     public const string conditionShowByVoice = "conditionShowByVoice";
-    /// <summary>
-    /// C# inlines const values into calling code at compile time, so any assembly built against an
-    /// old value keeps that value until it is rebuilt.
-    /// </summary>
     public const string GiveConditionGetAnswer = "GiveConditionGetAnswer";
     public const string LetMeHaveATry = "LetMeHaveATry";
     public const string PleaseListenVoice = "PleaseListenVoice";

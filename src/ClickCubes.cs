@@ -23,7 +23,7 @@ public class ClickCubes : MonoBehaviour
     private int num;                                                     //星星的数量
     private int num_;
     private float multiple;
-    private List<Transform> L;
+    private List<Transform> stars;
     public float speed;                                                  //星星移动的速度
     public float rotateSpeed;
     public bool isFinish;
@@ -33,28 +33,28 @@ public class ClickCubes : MonoBehaviour
     private Table table;
     public int cubelevel;
     public int elo;
-    private Vector3 BigstarV3;
+    private Vector3 BigStarScale;
     private Vector3[] AllstarsPos;
     void Awake()
     {
         Finished = false;
         RotateAround = false;
         multiple = 1.1f;
-        // L, Grip and RtArr refer to StFunction's static collections, so those must already exist
+        // stars, Grip and RtArr refer to StFunction's static collections, so those must already exist
         // when this Awake runs, and edits here are shared with it.
-        L = StFunction.stars;                                                      //初始化L
+        stars = StFunction.stars;                                                      //初始化stars
         Grip = StFunction.grip;
         RtArr = StFunction.RightArr;
-        num = L.Count;
+        num = stars.Count;
         num_ = num - 1;
         AllstarsPos = new Vector3[num];
         speed = 1.5f;
         Transform smallStar = GameObject.Find("SmallStarGroup").transform;              //将所有的小星星找到
         // The int overload of Random.Range excludes the upper bound, so the pick is
         // 0..childCount-1; SmallStarGroup needs at least one child.
-        int rS = Random.Range(0, smallStar.childCount);
-        BigStarPos = smallStar.GetChild(rS);                                 //选择一颗随机的小星星,选择完之后就可以开始行动了
-        BigstarV3 = BigStarPos.localScale;
+        int starIndex = Random.Range(0, smallStar.childCount);
+        BigStarPos = smallStar.GetChild(starIndex);                                 //选择一颗随机的小星星,选择完之后就可以开始行动了
+        BigStarScale = BigStarPos.localScale;
         table = FindObjectOfType<Table>();
 
         prefab_starWin = Resources.Load<GameObject>("Prefabs/cubeLogic/Bxing/xing");
@@ -82,9 +82,9 @@ public class ClickCubes : MonoBehaviour
         float mouse_y = Input.mousePosition.y;
         // Cells sit at whole-number world positions, so rounding the click gives the cell's [x, y]
         // index; the rounded values must stay within 0..size-1.
-        Vector3 v11 = Camera.main.ScreenToWorldPoint(new Vector3(mouse_x, mouse_y));     //loc得到鼠标落到世界的坐标
-        int locx = Mathf.RoundToInt(v11.x);                //用locx的数组来锁定要锁定的cube
-        int locy = Mathf.RoundToInt(v11.y);
+        Vector3 worldPos = Camera.main.ScreenToWorldPoint(new Vector3(mouse_x, mouse_y));     //loc得到鼠标落到世界的坐标
+        int locx = Mathf.RoundToInt(worldPos.x);                //用locx的数组来锁定要锁定的cube
+        int locy = Mathf.RoundToInt(worldPos.y);
         // Hint cells count as empty, so clicking one puts a filled cell there, and clicking a
         // filled cell clears it.
         if (Grip[locx, locy] == null || Grip[locx, locy].gameObject.name == "tian(Clone)")
@@ -112,25 +112,25 @@ public class ClickCubes : MonoBehaviour
             Finished = true;
             // CL_eloSpeed counts solved puzzles and is read before it is incremented, so the first
             // solve gets a speed bonus of 0.
-            int val1 = PlayerPrefs.GetInt("CL_eloSpeed");
-            PlayerPrefs.SetInt("CL_eloSpeed",val1+1);
+            int eloSpeed = PlayerPrefs.GetInt("CL_eloSpeed");
+            PlayerPrefs.SetInt("CL_eloSpeed",eloSpeed+1);
             float speedVal;
             // The bonus grows by 4 per solve up to 28 once elo is above 100, otherwise by 5 up to
             // 35; elo still holds the rating read before this save.
             if (elo>100)
             {
-                speedVal = val1 * 4;
+                speedVal = eloSpeed * 4;
                 speedVal = speedVal <= 28 ? speedVal : 28;
             }
             else
             {
-                speedVal = val1 * 5;
+                speedVal = eloSpeed * 5;
                 speedVal = speedVal <= 35 ? speedVal : 35;
             }
-            // Example: CurrentTime 30 of AllTime 60 with val1 3 at elo 50 gives 2.5 + 15 = 17.5,
+            // Example: CurrentTime 30 of AllTime 60 with eloSpeed 3 at elo 50 gives 2.5 + 15 = 17.5,
             // which rounds to 18. AllTime must be non-zero.
-            int val = Mathf.RoundToInt(table.CurrentTime * 5f / table.AllTime + speedVal);
-            GameManager.SaveElo("CubeLogicRank", val);
+            int eloAdd = Mathf.RoundToInt(table.CurrentTime * 5f / table.AllTime + speedVal);
+            GameManager.SaveElo("CubeLogicRank", eloAdd);
             elo = GameManager.GetElo("CubeLogicRank");
             string danX = GameManager.GetDan("CubeLogicRank");
             string dan;
@@ -141,7 +141,7 @@ public class ClickCubes : MonoBehaviour
                 GameManager.SaveDan("CubeLogicRank", dan);
             }
             GameManager.SoundsShow(As, AudioClip_Win);
-            StartCoroutine(fc());
+            StartCoroutine(WinShow());
         }
         else
         {
@@ -184,7 +184,7 @@ public class ClickCubes : MonoBehaviour
     /// Win sequence: 0.3 s pause, 1.5 s spin, cells removed, stars swapped for the win prefab, 1.5
     /// s orbit, 4.5 s flight into the big star, then the next scene.
     /// </summary>
-    IEnumerator fc()                                                              //将删除星星的步骤放进了协程中，进行了整体的逻辑
+    IEnumerator WinShow()                                                              //将删除星星的步骤放进了协程中，进行了整体的逻辑
     {
         yield return new WaitForSeconds(0.3f);                             //执行玩点击之后的动画展示（其实是木块直接删除了），时间为0.3
         starRotate = true;
@@ -192,20 +192,20 @@ public class ClickCubes : MonoBehaviour
         yield return new WaitForSeconds(1.5f);                            //等待旋转1.5秒的时间
         deleteCube();                                                    //销毁所有的木块
         starRotate = false;                                              //星星的旋转
-        for (int i = 0; i < L.Count; i++)
+        for (int i = 0; i < stars.Count; i++)
         {
-            Destroy(L[i].gameObject);                                    //销毁原来的星星组件
+            Destroy(stars[i].gameObject);                                    //销毁原来的星星组件
             // Destroy waits until the end of the frame, so the old star's position can still be
             // read here.
-            L[i] = Instantiate(prefab_starWin, L[i].transform.position, Quaternion.identity).transform;//创建旋转的星星
+            stars[i] = Instantiate(prefab_starWin, stars[i].transform.position, Quaternion.identity).transform;//创建旋转的星星
         }
         yield return new WaitForSeconds(0.3f);      
         RotateAround = true;        
 
-        for (int i = 0; i < L.Count; i++)
+        for (int i = 0; i < stars.Count; i++)
         {
             // Each star orbits a point 5 units below where it stands.
-            AllstarsPos[i] = L[i].position + new Vector3(0, -5);
+            AllstarsPos[i] = stars[i].position + new Vector3(0, -5);
         }
         yield return new WaitForSeconds(1.5f);
         RotateAround = false;
@@ -243,32 +243,32 @@ public class ClickCubes : MonoBehaviour
     {
         // Filled and hint cells are destroyed, but board cells in tab are only hidden and stay in
         // the scene.
-        Transform[,] Gri = Grip;                                                //删除所有的游戏木块
-        int up1 = Gri.GetUpperBound(0);
-        int up2 = Gri.GetUpperBound(1);
-        int low1 = Gri.GetLowerBound(0);
+        Transform[,] grid = Grip;                                                //删除所有的游戏木块
+        int up1 = grid.GetUpperBound(0);
+        int up2 = grid.GetUpperBound(1);
+        int low1 = grid.GetLowerBound(0);
         for (; low1 <= up1; low1++)
         {
-            int i = Gri.GetLowerBound(1);
+            int i = grid.GetLowerBound(1);
             for (; i <= up2; i++)
             {
-                Transform Trans = Gri[low1, i];
+                Transform Trans = grid[low1, i];
                 if (Trans != null)
                 {
                     Destroy(Trans.gameObject);
                 }
             }
         }
-        Gri = StFunction.tab;
-        up1 = Gri.GetUpperBound(0);
-        up2 = Gri.GetUpperBound(1);
-        low1 = Gri.GetLowerBound(0);
+        grid = StFunction.tab;
+        up1 = grid.GetUpperBound(0);
+        up2 = grid.GetUpperBound(1);
+        low1 = grid.GetLowerBound(0);
         for (; low1 <= up1; low1++)                                                 //不仅要展示提示木块，还要映射目标图片
         {
-            int i = Gri.GetLowerBound(1);
+            int i = grid.GetLowerBound(1);
             for (; i <= up2; i++)
             {
-                Transform Trans = Gri[low1, i];
+                Transform Trans = grid[low1, i];
                 if (Trans != null)
                 {
                     Trans.gameObject.GetComponent<SpriteRenderer>().enabled = false;
@@ -293,9 +293,9 @@ public class ClickCubes : MonoBehaviour
         return false;
     }
 
-    private void RotateEveryStar(List<Transform> L)
+    private void RotateEveryStar(List<Transform> stars)
     {
-        foreach (Transform star in L)
+        foreach (Transform star in stars)
         {
             // Spins each star at 1800 degrees per second around z.
             star.Rotate(new Vector3(0, 0, 180) * Time.deltaTime*10);
@@ -384,8 +384,7 @@ public class ClickCubes : MonoBehaviour
                 {
                     // Hints go at world (i, myH), the same spot that the rounding in OnMouseDown
                     // maps back to.
-                    GameObject Test_ = Instantiate(prefab_tishi, new Vector3(i, myH), Quaternion.identity);
-                    Grip[i, myH] = Test_.transform;
+                    Grip[i, myH] = Instantiate(prefab_tishi, new Vector3(i, myH), Quaternion.identity).transform;
                 }
             }
         }
@@ -448,8 +447,7 @@ public class ClickCubes : MonoBehaviour
             {
                 if (Grip[mxW, i] == null)
                 {
-                    GameObject Test_ = Instantiate(prefab_tishi, new Vector3(mxW, i), Quaternion.identity);
-                    Grip[mxW, i] = Test_.transform;
+                    Grip[mxW, i] = Instantiate(prefab_tishi, new Vector3(mxW, i), Quaternion.identity).transform;
                 }
             }
         }
@@ -487,28 +485,28 @@ public class ClickCubes : MonoBehaviour
     }
     void RotateTo()
     {
-        for (int i = 0; i < L.Count; i++)
+        for (int i = 0; i < stars.Count; i++)
         {
             // Orbits at 250 degrees per second around the z axis through AllstarsPos[i].
-            L[i].transform.RotateAround(AllstarsPos[i],new Vector3(0,0,1), 250 * Time.deltaTime);
+            stars[i].transform.RotateAround(AllstarsPos[i],new Vector3(0,0,1), 250 * Time.deltaTime);
         }
     }
 
     void MoveToBig()
     {
-        for (int i = 0; i < L.Count; i++)                           //每一个小星星都向着大星星的位置进行移动 
+        for (int i = 0; i < stars.Count; i++)                           //每一个小星星都向着大星星的位置进行移动 
         {
             // At speed 1.5 and 60 fps, each frame covers about 2.5% of the remaining distance; a
             // star within 0.2 units is absorbed.
-            L[i].localPosition = Vector3.Lerp(L[i].localPosition, BigStarPos.transform.position, Time.deltaTime * speed);
+            stars[i].localPosition = Vector3.Lerp(stars[i].localPosition, BigStarPos.transform.position, Time.deltaTime * speed);
             if (num>0)
             {
-                if ((BigStarPos.transform.position - L[i].localPosition).magnitude <= 0.2f)
+                if ((BigStarPos.transform.position - stars[i].localPosition).magnitude <= 0.2f)
                 {
-                    L[i].GetComponent<broken>().showVoiceStar();
-                    Destroy(L[i].gameObject, 0.3f);
-                    L[i] = null;
-                    L.Remove(L[i]);
+                    stars[i].GetComponent<broken>().showVoiceStar();
+                    Destroy(stars[i].gameObject, 0.3f);
+                    stars[i] = null;
+                    stars.Remove(stars[i]);
                     ChangeSize();
                 }
             }
@@ -520,7 +518,7 @@ public class ClickCubes : MonoBehaviour
             // its original size and the second to 1.331 times. Each one also adds 5 to its
             // rotation speed.
             multiple = multiple * 1.1f;
-            BigStarPos.localScale = multiple * BigstarV3;
+            BigStarPos.localScale = multiple * BigStarScale;
             BigStarPos.GetComponent<RandomRotation>().rotationSpeed = BigStarPos.GetComponent<RandomRotation>().rotationSpeed + 5;
     }
     //判断游戏是否全部满足布尔表的要求
@@ -549,7 +547,7 @@ public class ClickCubes : MonoBehaviour
         // Limits the spin to 1.5 s from RotateTime, even while starRotate is still true.
         if (starRotate && Time.time - RotateTime < 1.5)
         {
-            RotateEveryStar(L);
+            RotateEveryStar(stars);
         }
         if (isFinish)           //当游戏已经满足最初的要求的时候,closeFinish协程函数会将isFinish置为真
         {

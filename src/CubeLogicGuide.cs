@@ -46,7 +46,7 @@ public class CubeLogicGuide : MonoBehaviour
     IEnumerator waitAnim()
     {
         //等手势动了 然后瞬间隐藏
-        yield return new WaitUntil(AninRe);
+        yield return new WaitUntil(AnimPlayed);
         // Removes the gesture before the click step, so only the cell's own hand is left.
         Destroy(AnimOb);
 
@@ -55,18 +55,18 @@ public class CubeLogicGuide : MonoBehaviour
     IEnumerator waitAnim2()
     {
         //等手势动了 然后瞬间隐藏
-        yield return new WaitUntil(AninRe2);
+        yield return new WaitUntil(AnimPlayed2);
         Destroy(AnimOb);
 
         ToVerticalClick2();
     }
-    private bool AninRe()
+    private bool AnimPlayed()
     {
         // The last child is the gesture instance DisplayHandSlow just attached. A normalizedTime
         // of 1 means its first play has finished.
         return (HasHand.transform.GetChild(HasHand.transform.childCount - 1).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f);
     }
-    private bool AninRe2()
+    private bool AnimPlayed2()
     {
         return (HasHand.transform.GetChild(HasHand.transform.childCount - 1).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f);
     }
@@ -204,9 +204,9 @@ public class CubeLogicGuide : MonoBehaviour
         //显示手
         DisplayHandAnim(HasHand);
         //可以消对应行
-        bangClick();
+        bindClick();
     }
-    private void bangClick()
+    private void bindClick()
     {
         // Each call adds one more listener and none is removed here, so a cell set up twice runs
         // DealClick twice per tap. The listener keeps its own cell, whatever HasHand holds later.

@@ -40,8 +40,8 @@ public class CubeManage : MonoBehaviour
         for (int i = 0; i < StFunction.RightArr.GetLength(1); i++)
         {
             int count = 0;                      //用来计数
-            int t = 0;
-            List<int> L = new List<int>();
+            int runCount = 0;
+            List<int> runs = new List<int>();
             for (int j = 0; j < StFunction.RightArr.GetLength(0); j++)
             {
                 // A true last cell is left to the third branch, which counts it and closes the run
@@ -52,29 +52,29 @@ public class CubeManage : MonoBehaviour
                 }
                 else if ((!StFunction.RightArr[j, i] && count > 0))        //用来将计数的数量放入链表中
                 {
-                    t++;
-                    L.Add(count);
+                    runCount++;
+                    runs.Add(count);
                     count = 0;
                 }
                 else if (StFunction.RightArr[j, i] && j == StFunction.RightArr.GetLength(0) - 1)
                 {
                     count++;
-                    t++;
-                    L.Add(count);
+                    runCount++;
+                    runs.Add(count);
                     count = 0;
                 }
             }
 
              // A row with no runs still shows one 0 clue.
-             if (t == 0)             //整行都为假的情况，就直接显示数值0
+             if (runCount == 0)             //整行都为假的情况，就直接显示数值0
             {
-                createUI_H(t, i);
+                createUI_H(runCount, i);
             }
             else
             {
-                for (int j = 0; j < t; j++)  //将数字集合中的数字显示出来
+                for (int j = 0; j < runCount; j++)  //将数字集合中的数字显示出来
                 {
-                    createUI_H(t, i, L, j);
+                    createUI_H(runCount, i, runs, j);
                 }
             }
         }
@@ -82,7 +82,7 @@ public class CubeManage : MonoBehaviour
         for (int i = 0; i < StFunction.RightArr.GetLength(0); i++)//列
         {
             int count = 0;
-            int t = 0;                                             //计算有几个数字要显示
+            int runCount = 0;                                             //计算有几个数字要显示
             for (int j = 0; j < StFunction.RightArr.GetLength(1); j++)
             {
                 if (StFunction.RightArr[i, j] && j != StFunction.RightArr.GetLength(1) - 1)
@@ -91,18 +91,18 @@ public class CubeManage : MonoBehaviour
                 }
                 else if ((!StFunction.RightArr[i, j]) && count > 0)
                 {
-                    t++;
-                    createUI_V(i, t, count, level);
+                    runCount++;
+                    createUI_V(i, runCount, count, level);
                     count = 0;
                 }
                 else if (StFunction.RightArr[i, j] && j == StFunction.RightArr.GetLength(1) - 1)
                 {
                     count++;
-                    t++;
-                    createUI_V(i, t, count, level);
+                    runCount++;
+                    createUI_V(i, runCount, count, level);
                 }
             }
-            if (t == 0)
+            if (runCount == 0)
             {
                 createUI_V(i, 0, 0, level);
             }

@@ -697,7 +697,7 @@ public class CLClick : MonoBehaviour
                 
                 //变更变量
                 cubeLogicGuide.rowTwo2();
-                shapEnable();
+                disableScript();
                 return;
             }
             else if (stepController.step_current == 3)
@@ -705,14 +705,14 @@ public class CLClick : MonoBehaviour
                 //变更变量
                 cubeLogicGuide.rowTwo3();
                 //  给添加立方体脚本关闭
-                shapEnable();
+                disableScript();
                 return;
             }
             else if (stepController.step_current == 4)
             {
                 //变更变量
                 cubeLogicGuide.IntroductionToVertical();
-                shapEnable();
+                disableScript();
                 return;
             }
             else if (stepController.step_current == 6)
@@ -720,7 +720,7 @@ public class CLClick : MonoBehaviour
                 //变更变量
                 cubeLogicGuide.IntroductionToVertical2();
 
-                shapEnable();
+                disableScript();
                 return;
             }
             else if (stepController.step_current == 8)
@@ -734,7 +734,7 @@ public class CLClick : MonoBehaviour
         
     }
 
-    void shapEnable() {
+    void disableScript() {
         gameObject.GetComponent<CLClick>().enabled = false;
     }
 
@@ -746,7 +746,7 @@ public class CLClick : MonoBehaviour
         }
 
         if (cubeLogicGuide == null) {
-            cubeLogicGuide = FindObjectOfType<CubeLogicGuide>() as CubeLogicGuide;
+            cubeLogicGuide = FindObjectOfType<CubeLogicGuide>();
         }
     }
 

@@ -9,7 +9,7 @@ public class IndexStepController : MonoBehaviour
 {
     void Awake()
     {
-        SetpInit();
+        StepInit();
         canvas = transform.parent.GetComponent<Canvas>();
         mainguide = GetComponent<MainGuide>();
     }
@@ -18,7 +18,7 @@ public class IndexStepController : MonoBehaviour
     {
 
     }
-    void SetpInit()
+    void StepInit()
     {
         // One Step per child, in sibling order. Every child counts as a step here.
         steps = new Step[transform.childCount];

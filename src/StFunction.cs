@@ -45,12 +45,12 @@ public class StFunction : MonoBehaviour
         {
             int Source_x = i % cube_level;
             int Source_y = i / cube_level;
-            bool ti = RightArr[Source_x, Source_y];
-            int E = Random.Range(i, cube_level * cube_level); //由于 Random.Range为【）所以可以得到this的最大值
-            int t_x = E % cube_level;
-            int t_y = E / cube_level;
+            bool temp = RightArr[Source_x, Source_y];
+            int target = Random.Range(i, cube_level * cube_level); //由于 Random.Range为【）所以可以得到this的最大值
+            int t_x = target % cube_level;
+            int t_y = target / cube_level;
             RightArr[Source_x, Source_y] = RightArr[t_x, t_y];
-            RightArr[t_x, t_y] = ti;
+            RightArr[t_x, t_y] = temp;
         }
     }
 }

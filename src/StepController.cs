@@ -5,7 +5,7 @@ public class StepController : MonoBehaviour
 {
     void Awake()
     {
-        SetpInit();
+        StepInit();
         canvas = transform.parent.GetComponent<Canvas>();
         mainguide = GetComponent<MainGuide>();
     }
@@ -14,7 +14,7 @@ public class StepController : MonoBehaviour
     {
 
     }
-    void SetpInit()
+    void StepInit()
     {
         //最后两个子物体是按钮，不算作步骤
         steps = new Step[transform.childCount-2];
