@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MoveTo : MonoBehaviour
 {
-    Vector3 V3;
+    Vector3 target;
     float speed;
     void Awake()
     {
@@ -10,7 +10,7 @@ public class MoveTo : MonoBehaviour
     }
     void Start()
     {
-        V3=new Vector3(2000,0);
+        target=new Vector3(2000,0);
     }
 
     // Update is called once per frame
@@ -20,21 +20,21 @@ public class MoveTo : MonoBehaviour
         {
             return;
         }
-        if ((this.transform.position-V3).magnitude>=0.1f)
+        if ((this.transform.position-target).magnitude>=0.1f)
         {
             // Each frame closes a fraction of the gap: at 60 fps, 6.5/60 is about 11%.
-            this.transform.localPosition=Vector3.Lerp(this.transform.localPosition,V3,speed*Time.deltaTime);
+            this.transform.localPosition=Vector3.Lerp(this.transform.localPosition,target,speed*Time.deltaTime);
         }
         
     }
 
     public void ToBack() {
-        V3=new Vector3(0,0);
+        target=new Vector3(0,0);
     }
 
     public void ToLeave()
     {
-        V3=new Vector3(2000,0);
+        target=new Vector3(2000,0);
         // Snaps off view at once rather than sliding out.
         this.transform.localPosition=new Vector3(2000,0);
     }

@@ -40,8 +40,6 @@ public class NBGameManager : MonoBehaviour
         //玩家数据
         if (PlayerPrefs.GetString("user") == "")
         {
-            int elo = PlayerPrefs.GetInt("nb_elo", 100);
-
             PlayerPrefs.SetInt("lev", 1);
             PlayerPrefs.SetString("user", "青铜");
         }
@@ -96,7 +94,6 @@ public class NBGameManager : MonoBehaviour
         JsonData json = JsonMapper.ToObject(File.ReadAllText(path_NBdan));
         int min = int.Parse(json[name_dan][0].ToString());
         int max = int.Parse(json[name_dan][1].ToString());
-        int[] re = { min, max };
-        return re;
+        return new int[] { min, max };
     }
 }

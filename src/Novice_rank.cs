@@ -125,12 +125,12 @@ public class Novice_rank : MonoBehaviour
         myMusicOther[7] = Resources.Load<AudioClip>("Voice/轻松");
         myMusicOther[8] = Resources.Load<AudioClip>("Voice/加油");
         countDown = new GameObject[3];
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < countDown.Length; i++)
         {
             countDown[i] = Resources.Load<GameObject>("Prefabs/nback/123_" + i);//动态加载资源
         }
 
-        Position = GameObject.FindGameObjectWithTag("PositionButton").gameObject;
+        Position = GameObject.FindGameObjectWithTag("PositionButton");
         if (OnlyPos)
         {
             P_child_0 = Resources.Load<GameObject>("Prefabs/nback/position0");
@@ -141,7 +141,7 @@ public class Novice_rank : MonoBehaviour
             p1.transform.SetParent(Position.transform);
             p1.SetActive(false);
         }
-        Voice = GameObject.FindGameObjectWithTag("VoiceButton").gameObject;
+        Voice = GameObject.FindGameObjectWithTag("VoiceButton");
         if (OnlyVoi)
         {
             V_child_0 = Resources.Load<GameObject>("Prefabs/nback/voice0");
@@ -253,14 +253,14 @@ public class Novice_rank : MonoBehaviour
         effect_audio.clip = myMusicOther[2];
         #region 倒计时
         yield return new WaitForSeconds(1F);
-        GameObject cuntD = GameObject.FindGameObjectWithTag("倒计时");//3
+        GameObject countDownObj = GameObject.FindGameObjectWithTag("倒计时");//3
         effect_audio.Play();
-        Destroy(Instantiate(countDown[2], cuntD.transform.position, Quaternion.identity), 1);
+        Destroy(Instantiate(countDown[2], countDownObj.transform.position, Quaternion.identity), 1);
         yield return new WaitForSeconds(1F);//2
-        Destroy(Instantiate(countDown[1], cuntD.transform.position, Quaternion.identity), 1);
+        Destroy(Instantiate(countDown[1], countDownObj.transform.position, Quaternion.identity), 1);
         effect_audio.Play();
         yield return new WaitForSeconds(1F);//1
-        Destroy(Instantiate(countDown[0], cuntD.transform.position, Quaternion.identity), 1);
+        Destroy(Instantiate(countDown[0], countDownObj.transform.position, Quaternion.identity), 1);
         effect_audio.Play();
         yield return new WaitForSeconds(1F);
         #endregion
@@ -307,10 +307,10 @@ public class Novice_rank : MonoBehaviour
             // The list passed in must hold 5 or fewer distinct values; the draw range has 20, so
             // the loop always ends.
             if (arr.Count() >= 5) break;
-            int tempSpwanPosition = UnityEngine.Random.Range(0, 20);
-            if (!arr.Exists(t => t == tempSpwanPosition))
+            int dot = UnityEngine.Random.Range(0, 20);
+            if (!arr.Exists(t => t == dot))
             {
-                arr.Add(tempSpwanPosition);
+                arr.Add(dot);
             }
         }
         arr.Sort((x, y) => { return x.CompareTo(y); });
@@ -391,7 +391,7 @@ public class Novice_rank : MonoBehaviour
             }
             PlayerPrefs.SetInt("elo_NBackRank", elo);
             print("完成后elo为" + elo);
-            StartCoroutine(ey());
+            StartCoroutine(NextRankGame());
         }
     }
     #endregion
@@ -399,13 +399,13 @@ public class Novice_rank : MonoBehaviour
     void creatArr(int num, List<int> arr, ref List<int> brr, ref List<int> crr)
     {
         int n = 0;
-        int tempSpawnPosition;
+        int ran;
         do
         {
             // With num 1 the redraw loop below could never leave, since only 0 can be drawn; the
             // pool passed in must hold at least two items.
-            tempSpawnPosition = UnityEngine.Random.Range(0, num);
-            brr.Add(tempSpawnPosition);
+            ran = UnityEngine.Random.Range(0, num);
+            brr.Add(ran);
             n++;
         } while (n < lev);
         // Cells before index lev are random seeds; each later cell i either copies brr[i - lev] (a
@@ -421,12 +421,12 @@ public class Novice_rank : MonoBehaviour
             else
             { 
                 //不匹配，且不等于前lev个数
-                tempSpawnPosition = UnityEngine.Random.Range(0, num);
-                while (tempSpawnPosition == brr[i- lev])
+                ran = UnityEngine.Random.Range(0, num);
+                while (ran == brr[i- lev])
                 {
-                    tempSpawnPosition = UnityEngine.Random.Range(0, num);
+                    ran = UnityEngine.Random.Range(0, num);
                 }
-                brr.Add(tempSpawnPosition);
+                brr.Add(ran);
             }
         }
         foreach (int i in arr)//+level为要答对的题
@@ -460,7 +460,7 @@ public class Novice_rank : MonoBehaviour
         print("胜 !");
         print("elo" + elo);
     }
-    IEnumerator ey()
+    IEnumerator NextRankGame()
     {
         yield return new WaitForSeconds(1F);
         if (GameManager.RankGames.Count == 0)
@@ -493,13 +493,13 @@ public class Novice_rank : MonoBehaviour
             {
                 int num;
                 if (elo>=140) {
-                    num = UnityEngine.Random.Range(0, 5);
+                    num = UnityEngine.Random.Range(0, numbers.Length);
                 }
                 else {
                     num = 1;
                 }
                 GameObject numShow = Instantiate(numbers[num], new Vector3(i * 2 - 1.85f, j * 2 - 1.7f), Quaternion.identity);
-                numShow.gameObject.SetActive(false);
+                numShow.SetActive(false);
                 numShow.transform.SetParent(parentObject.transform);
             }
         }
@@ -574,7 +574,7 @@ public class Novice_rank : MonoBehaviour
             {
                 PosYes = true;
             }
-            StartCoroutine(ia(One));
+            StartCoroutine(HideCell(One));
             IndexP++;
             // Unlike the voice branch there's no return here, but both end the same way because
             // DealEnd cancels the repeating call.
@@ -589,17 +589,17 @@ public class Novice_rank : MonoBehaviour
         // Stops the InvokeRepeating of PosAndVo so no further item is shown while the result is
         // scored.
         CancelInvoke();
-        StartCoroutine(ez(rightPos, rightVoi, wrongPos, wrongVoi));
+        StartCoroutine(RoundOver(rightPos, rightVoi, wrongPos, wrongVoi));
     }
 
     //上消失
-    IEnumerator ia(GameObject One)
+    IEnumerator HideCell(GameObject One)
     {
         yield return new WaitForSeconds(1);
         One.SetActive(false);
     }
     #endregion
-    IEnumerator ez(int rightPos, int rightVoi, int wrongPos, int wrongVoi)
+    IEnumerator RoundOver(int rightPos, int rightVoi, int wrongPos, int wrongVoi)
     {
         yield return new WaitForSeconds(2.5f);
         hiddenButton();
@@ -659,14 +659,14 @@ public class Novice_rank : MonoBehaviour
             #region 倒计时
             effect_audio.clip = myMusicOther[2];
             yield return new WaitForSeconds(1F);
-            GameObject cuntD = GameObject.FindGameObjectWithTag("倒计时");//3
+            GameObject countDownObj = GameObject.FindGameObjectWithTag("倒计时");//3
             effect_audio.Play();
-            Destroy(Instantiate(countDown[2], cuntD.transform.position, Quaternion.identity), 1);
+            Destroy(Instantiate(countDown[2], countDownObj.transform.position, Quaternion.identity), 1);
             yield return new WaitForSeconds(1F);//2
-            Destroy(Instantiate(countDown[1], cuntD.transform.position, Quaternion.identity), 1);
+            Destroy(Instantiate(countDown[1], countDownObj.transform.position, Quaternion.identity), 1);
             effect_audio.Play();
             yield return new WaitForSeconds(1F);//1
-            Destroy(Instantiate(countDown[0], cuntD.transform.position, Quaternion.identity), 1);
+            Destroy(Instantiate(countDown[0], countDownObj.transform.position, Quaternion.identity), 1);
             effect_audio.Play();
             yield return new WaitForSeconds(1F);
             #endregion

@@ -10,9 +10,9 @@ public class Pos : MonoBehaviour
     public AudioSource ad;
     public AudioClip ac;
 
-    main_rank M;
-    Novice_rank m;
-    main P;
+    main_rank rank;
+    Novice_rank novice;
+    main practice;
 
     //一开始就加载
     void Awake()
@@ -23,16 +23,16 @@ public class Pos : MonoBehaviour
 
     void Start()
     {
-        P = FindObjectOfType<main>();
-        // A rating of 100 or more selects main_rank; below that, Novice_rank. Exactly one of M and
-        // m is set.
+        practice = FindObjectOfType<main>();
+        // A rating of 100 or more selects main_rank; below that, Novice_rank. Exactly one of rank and
+        // novice is set.
         if (GameManager.GetElo("NBackRank") >= 100)
         {
-            M = FindObjectOfType<main_rank>();
+            rank = FindObjectOfType<main_rank>();
         }
         else
         {
-            m = FindObjectOfType<Novice_rank>();
+            novice = FindObjectOfType<Novice_rank>();
         }
     }
 
@@ -41,33 +41,33 @@ public class Pos : MonoBehaviour
         // The click plays on every tap, even when the controller rejects the tap.
         ad.clip = ac;
         ad.Play();
-        if (P != null)
+        if (practice != null)
         {
-            if (P.PosClickAble())
+            if (practice.PosClickAble())
             {
-                DealClickP();
+                DealClickPractice();
             }
             return;
         }
-        // Null M means the rating was below 100, so m is expected to be present in the scene.
-        if (M != null)
+        // Null rank means the rating was below 100, so novice is expected to be present in the scene.
+        if (rank != null)
         {
-            if (M.PosClickAble())
+            if (rank.PosClickAble())
             {
-                DealClickM();
+                DealClickRank();
             }
         }
         else
         {
-            if (m.PosClickAble())
+            if (novice.PosClickAble())
             {
-                DealClickm();
+                DealClickNovice();
             }
         }
     }
 
 
-    void DealClickM()//全局
+    void DealClickRank()//全局
     {
         main_rank.PosClickNum++;
         // Clearing PosYes means only the first tap on a match counts as right; later taps on it
@@ -85,7 +85,7 @@ public class Pos : MonoBehaviour
             GameObject.FindGameObjectWithTag("wrongScore").GetComponent<Text>().text = (main_rank.wrongPos + main_rank.wrongVoi) + "";
         }
     }
-    void DealClickm()
+    void DealClickNovice()
     {
         Novice_rank.PosClickNum++;
         if (Novice_rank.PosYes)
@@ -100,19 +100,19 @@ public class Pos : MonoBehaviour
             GameObject.FindGameObjectWithTag("wrongScore").GetComponent<Text>().text = (Novice_rank.wrongPos + Novice_rank.wrongVoi) + "";
         }
     }
-    void DealClickP()//练习
+    void DealClickPractice()//练习
     {
         main.PosClickNum++;
         if (main.PosYes)
         {
             main.PosYes = false;
             main.rightPos++;
-            P.right.text = (main.rightPos + main.rightVoi) + "";
+            practice.right.text = (main.rightPos + main.rightVoi) + "";
         }
         else
         {
             main.wrongPos++;
-            P.wrong.text = (main.wrongPos + main.wrongVoi) + "";
+            practice.wrong.text = (main.wrongPos + main.wrongVoi) + "";
         }
     }
 }

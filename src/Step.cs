@@ -59,7 +59,7 @@ public class Step : MonoBehaviour
             //将3只鸟GameObject添加到数组
             birds = new GameObject[3];
             // Needs border_guide to have at least three children.
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < birds.Length; i++)
             {
                 birds[i] = border_guide.transform.GetChild(i).gameObject;
             }

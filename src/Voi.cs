@@ -8,9 +8,9 @@ public class Voi : MonoBehaviour {
     public AudioSource ad;
     public AudioClip ac;
 
-    main_rank M;
-    Novice_rank m;
-    main P;
+    main_rank rank;
+    Novice_rank novice;
+    main practice;
 
     //一开始就加载
     void Awake()
@@ -20,15 +20,15 @@ public class Voi : MonoBehaviour {
     }
 
     void Start () {
-        P = FindObjectOfType<main>();
+        practice = FindObjectOfType<main>();
         // The same threshold as Pos, so both targets always talk to the same controller.
         if (GameManager.GetElo("NBackRank") >= 100)
         {
-            M = FindObjectOfType<main_rank>();
+            rank = FindObjectOfType<main_rank>();
         }
         else
         {
-            m = FindObjectOfType<Novice_rank>();
+            novice = FindObjectOfType<Novice_rank>();
         }
     }
 
@@ -37,32 +37,32 @@ public class Voi : MonoBehaviour {
         // The click plays before the check, so rejected taps still sound.
         ad.clip = ac;
         ad.Play();
-        if (P != null)
+        if (practice != null)
         {
-            if (P.VoiClickAble())
+            if (practice.VoiClickAble())
             {
-                DealClickP();
+                DealClickPractice();
             }
             return;
         }
-        if (M != null)
+        if (rank != null)
         {
-            if (M.VoiClickAble())
+            if (rank.VoiClickAble())
             {
-                DealClickM();
+                DealClickRank();
             }
         }
         else
         {
-            if (m.VoiClickAble())
+            if (novice.VoiClickAble())
             {
-                DealClickm();
+                DealClickNovice();
             }
         }
     }
 
 
-    void DealClickM()//全局
+    void DealClickRank()//全局
     {
         main_rank.VoiClickNum++;
         // Resetting VoiYes means repeat taps on one match are scored as wrong.
@@ -79,7 +79,7 @@ public class Voi : MonoBehaviour {
             GameObject.FindGameObjectWithTag("wrongScore").GetComponent<Text>().text = (main_rank.wrongVoi + main_rank.wrongPos) + "";
         }
     }
-    void DealClickm()
+    void DealClickNovice()
     {
         Novice_rank.VoiClickNum++;
         if (Novice_rank.VoiYes)
@@ -94,19 +94,19 @@ public class Voi : MonoBehaviour {
             GameObject.FindGameObjectWithTag("wrongScore").GetComponent<Text>().text = (Novice_rank.wrongVoi + Novice_rank.wrongPos) + "";
         }
     }
-    void DealClickP()//练习
+    void DealClickPractice()//练习
     {
         main.VoiClickNum++;
         if (main.VoiYes)
         {
             main.VoiYes = false;
             main.rightVoi++;
-            P.right.text = (main.rightPos + main.rightVoi) + "";
+            practice.right.text = (main.rightPos + main.rightVoi) + "";
         }
         else
         {
             main.wrongVoi++;
-            P.wrong.text = (main.wrongPos + main.wrongVoi) + "";
+            practice.wrong.text = (main.wrongPos + main.wrongVoi) + "";
         }
     }
 }

@@ -78,18 +78,18 @@ public class main : MonoBehaviour
         V_child_0 = Resources.Load<GameObject>("Prefabs/nback/voice0");
         V_child_1 = Resources.Load<GameObject>("Prefabs/nback/voice1");
         Border = GameObject.FindGameObjectWithTag("Border");
-        Position = GameObject.FindGameObjectWithTag("PositionButton").gameObject;
-        Voice = GameObject.FindGameObjectWithTag("VoiceButton").gameObject;
-        GameObject p_child_0 = Instantiate(P_child_0, Position.transform.position, Quaternion.identity);
-        p_child_0.transform.SetParent(Position.transform);
-        var LearP = Instantiate(P_child_1, Position.transform.position, Quaternion.identity);
-        LearP.transform.SetParent(Position.transform);
-        LearP.SetActive(false);
-        GameObject V_child_0_ = Instantiate(V_child_0, Voice.transform.position, Quaternion.identity);
-        V_child_0_.transform.SetParent(Voice.transform);
-        var LearV = Instantiate(V_child_1, Voice.transform.position, Quaternion.identity);
-        LearV.transform.SetParent(Voice.transform);
-        LearV.SetActive(false);
+        Position = GameObject.FindGameObjectWithTag("PositionButton");
+        Voice = GameObject.FindGameObjectWithTag("VoiceButton");
+        GameObject p0 = Instantiate(P_child_0, Position.transform.position, Quaternion.identity);
+        p0.transform.SetParent(Position.transform);
+        var p1 = Instantiate(P_child_1, Position.transform.position, Quaternion.identity);
+        p1.transform.SetParent(Position.transform);
+        p1.SetActive(false);
+        GameObject v0 = Instantiate(V_child_0, Voice.transform.position, Quaternion.identity);
+        v0.transform.SetParent(Voice.transform);
+        var v1 = Instantiate(V_child_1, Voice.transform.position, Quaternion.identity);
+        v1.transform.SetParent(Voice.transform);
+        v1.SetActive(false);
     }
     void Start()
     {
@@ -99,13 +99,13 @@ public class main : MonoBehaviour
         int a = PlayerPrefs.GetInt("lev", 0);
         lev = a > 0 ? a : 1;
         Init();
-        StartCoroutine(ew(lev));
+        StartCoroutine(BeginRounds(lev));
     }
     /// <summary>
     /// Intro: shows the level, runs a 3-2-1 countdown with a sound on each tick, then a start sound
     /// and a swoosh sound, and only after that starts round 1.
     /// </summary>
-    IEnumerator ew(int lev)
+    IEnumerator BeginRounds(int lev)
     {
         var levelText = GameObject.FindGameObjectWithTag("level").GetComponent<TextMeshProUGUI>();
         TextMeshProUGUI levelText_before = GameObject.FindGameObjectWithTag("level_before").GetComponent<TextMeshProUGUI>();
@@ -115,14 +115,14 @@ public class main : MonoBehaviour
         levelText_before.text = "当前等级 : ";
         effect_audio.clip = myMusicOther[2];
         yield return new WaitForSeconds(1);
-        GameObject cuntD = GameObject.FindGameObjectWithTag("倒计时");
+        GameObject countDownObj = GameObject.FindGameObjectWithTag("倒计时");
         effect_audio.Play();
-        Destroy(Instantiate(countDown[2], cuntD.transform.position, Quaternion.identity), 1);
+        Destroy(Instantiate(countDown[2], countDownObj.transform.position, Quaternion.identity), 1);
         yield return new WaitForSeconds(1);
-        Destroy(Instantiate(countDown[1], cuntD.transform.position, Quaternion.identity), 1);
+        Destroy(Instantiate(countDown[1], countDownObj.transform.position, Quaternion.identity), 1);
         effect_audio.Play();
         yield return new WaitForSeconds(1);
-        Destroy(Instantiate(countDown[0], cuntD.transform.position, Quaternion.identity), 1);
+        Destroy(Instantiate(countDown[0], countDownObj.transform.position, Quaternion.identity), 1);
         effect_audio.Play();
         yield return new WaitForSeconds(1);
         effect_audio.clip = myMusicOther[3];
@@ -195,7 +195,7 @@ public class main : MonoBehaviour
         else
         {
             PlayerPrefs.SetInt("lev", lev);
-            StartCoroutine(ex());
+            StartCoroutine(AllRoundsOver());
         }
     }
 
@@ -209,14 +209,14 @@ public class main : MonoBehaviour
         {
             for (int j = 0; j < 3; j++)
             {
-                var random = UnityEngine.Random.Range(0, 5);
+                var random = UnityEngine.Random.Range(0, numbers.Length);
                 GameObject o = Instantiate(numbers[random], new Vector3(i * 2 - 1.85f, j * 2 - 1.7f), Quaternion.identity);
-                o.gameObject.SetActive(false);
+                o.SetActive(false);
                 o.transform.SetParent(parentObject.transform);
             }
         }
     }
-    IEnumerator ex()
+    IEnumerator AllRoundsOver()
     {
         yield return new WaitForSeconds(1);
         effect_audio.clip = myMusicOther[5];
@@ -259,7 +259,7 @@ public class main : MonoBehaviour
         // children. showIns creates the 9 cells on the first round.
         var One = GameObject.FindGameObjectWithTag("nullObject").transform.GetChild(po).gameObject;
         One.SetActive(true);
-        IEnumerator iEnumerator()
+        IEnumerator HideCell()
         {
             yield return new WaitForSeconds(1);
             One.SetActive(false);
@@ -281,7 +281,7 @@ public class main : MonoBehaviour
         // VoiIndex goes up to 26, so myMusicArray needs at least 27 clips.
         ad.clip = myMusicArray[VoiIndex];
         ad.Play();
-        StartCoroutine(iEnumerator());
+        StartCoroutine(HideCell());
         // Each of these CreateRandom(15) checks fires with a 15% chance (0..14 out of
         // 0..99). They randomly swap the two buttons' places and their two visual states, so the
         // player cannot answer from a fixed screen position.
@@ -339,7 +339,7 @@ public class main : MonoBehaviour
         if (IndexP > brr.Count() - 1)
         {
             CancelInvoke();
-            IEnumerator ew(int rightPos, int rightVoi, int wrongPos, int wrongVoi)
+            IEnumerator RoundOver(int rightPos, int rightVoi, int wrongPos, int wrongVoi)
             {
                 yield return new WaitForSeconds(2.5f);
                 Vector3 a = Position.transform.localPosition;
@@ -409,14 +409,14 @@ public class main : MonoBehaviour
                 {
                     effect_audio.clip = myMusicOther[2];
                     yield return new WaitForSeconds(1);
-                    GameObject cuntD = GameObject.FindGameObjectWithTag("倒计时");
+                    GameObject countDownObj = GameObject.FindGameObjectWithTag("倒计时");
                     effect_audio.Play();
-                    Destroy(Instantiate(countDown[2], cuntD.transform.position, Quaternion.identity), 1);
+                    Destroy(Instantiate(countDown[2], countDownObj.transform.position, Quaternion.identity), 1);
                     yield return new WaitForSeconds(1);
-                    Destroy(Instantiate(countDown[1], cuntD.transform.position, Quaternion.identity), 1);
+                    Destroy(Instantiate(countDown[1], countDownObj.transform.position, Quaternion.identity), 1);
                     effect_audio.Play();
                     yield return new WaitForSeconds(1);
-                    Destroy(Instantiate(countDown[0], cuntD.transform.position, Quaternion.identity), 1);
+                    Destroy(Instantiate(countDown[0], countDownObj.transform.position, Quaternion.identity), 1);
                     effect_audio.Play();
                     yield return new WaitForSeconds(1);
                     effect_voice(3);
@@ -428,7 +428,7 @@ public class main : MonoBehaviour
                 }
                 RepeatPosAndVo(Position, Voice);
             }
-            StartCoroutine(ew(rightPos, rightVoi, wrongPos, wrongVoi));
+            StartCoroutine(RoundOver(rightPos, rightVoi, wrongPos, wrongVoi));
         }
 
 

@@ -92,7 +92,7 @@ public class main_rank : MonoBehaviour
         myMusicOther[8] = Resources.Load<AudioClip>("Voice/加油");
 
         countDown = new GameObject[3];
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < countDown.Length; i++)
         {
             countDown[i] = Resources.Load<GameObject>("Prefabs/nback/123_" + i);
         }
@@ -101,8 +101,8 @@ public class main_rank : MonoBehaviour
         V_child_0 = Resources.Load<GameObject>("Prefabs/nback/voice0");
         V_child_1 = Resources.Load<GameObject>("Prefabs/nback/voice1");
         Border = GameObject.FindGameObjectWithTag("Border");
-        Position = GameObject.FindGameObjectWithTag("PositionButton").gameObject;
-        Voice = GameObject.FindGameObjectWithTag("VoiceButton").gameObject;
+        Position = GameObject.FindGameObjectWithTag("PositionButton");
+        Voice = GameObject.FindGameObjectWithTag("VoiceButton");
         // Each button gets two skin children: index 0 is visible and index 1 is hidden. PosAndVo
         // swaps them by child index, so this order must hold.
         Instantiate(P_child_0, Position.transform.position, Quaternion.identity).transform.SetParent(Position.transform);
@@ -223,14 +223,14 @@ public class main_rank : MonoBehaviour
         effect_audio.clip = myMusicOther[2];
 
         yield return new WaitForSeconds(1f);
-        GameObject cuntD = GameObject.FindGameObjectWithTag("倒计时");
+        GameObject countDownObj = GameObject.FindGameObjectWithTag("倒计时");
         effect_audio.Play();
-        Destroy(Instantiate(countDown[2], cuntD.transform.position, Quaternion.identity), 1);
+        Destroy(Instantiate(countDown[2], countDownObj.transform.position, Quaternion.identity), 1);
         yield return new WaitForSeconds(1f);
-        Destroy(Instantiate(countDown[1], cuntD.transform.position, Quaternion.identity), 1);
+        Destroy(Instantiate(countDown[1], countDownObj.transform.position, Quaternion.identity), 1);
         effect_audio.Play();
         yield return new WaitForSeconds(1f);
-        Destroy(Instantiate(countDown[0], cuntD.transform.position, Quaternion.identity), 1);
+        Destroy(Instantiate(countDown[0], countDownObj.transform.position, Quaternion.identity), 1);
         effect_audio.Play();
         yield return new WaitForSeconds(1f);
         effect_audio.clip = myMusicOther[3];
@@ -259,7 +259,7 @@ public class main_rank : MonoBehaviour
 
     }
 
-    IEnumerator fa()
+    IEnumerator NextRankGame()
     {
         yield return new WaitForSeconds(1f);
         // When the ranked queue is empty, the session ends on the results scene. Otherwise the
@@ -348,17 +348,17 @@ public class main_rank : MonoBehaviour
                 eloDownDeal();
             }
             string dan_before = GameManager.GetDan("NBackRank");
-            int[] randge = GameManager.Dictionary_master[dan_before];
+            int[] range = GameManager.Dictionary_master[dan_before];
             // Promotion needs an elo of at least 200 and above the tier's upper bound. Demotion
             // needs an elo below the lower bound. The level never drops under 1, but the tier can
             // still move down.
-            if (elo >= 200 && elo > randge[1])
+            if (elo >= 200 && elo > range[1])
             {
                 lev += 1;
                 PlayerPrefs.SetInt("NBackRank_level_change", 1);//升级了
                 PlayerPrefs.SetString("dan_NBackRank", CheckDan(dan_before, +1));
             }
-            else if (elo < randge[0])
+            else if (elo < range[0])
             {
                 if (lev > 1)
                 {
@@ -371,7 +371,7 @@ public class main_rank : MonoBehaviour
             // value.
             PlayerPrefs.SetInt("elo_NBackRank", elo);
             print("完成后elo为" + elo);
-            StartCoroutine(fa());
+            StartCoroutine(NextRankGame());
         }
     }
 
@@ -419,23 +419,23 @@ public class main_rank : MonoBehaviour
     void eloUpDeal()
     {
         // NB_eloSpeed counts consecutive wins. The bonus is 4 per earlier win, capped at 28.
-        int k = (int)PlayerPrefs.GetInt("NB_eloSpeed");
-        PlayerPrefs.SetInt("NB_eloSpeed", k+1);
-        int t = k * 4;
-        t = t <= 28 ? t : 28;
-        // Example: a ScoreShow of 90 with k = 3 gives round(4.5) + 12. Mathf.Round rounds halves
+        int eloSpeed = PlayerPrefs.GetInt("NB_eloSpeed");
+        PlayerPrefs.SetInt("NB_eloSpeed", eloSpeed+1);
+        int bonus = eloSpeed * 4;
+        bonus = bonus <= 28 ? bonus : 28;
+        // Example: a ScoreShow of 90 with eloSpeed = 3 gives round(4.5) + 12. Mathf.Round rounds halves
         // to even, so 4.5 becomes 4 and the gain is 16.
-        elo = elo + (int)Mathf.Round(ScoreShow * 20 / 400f + t);
+        elo = elo + (int)Mathf.Round(ScoreShow * 20 / 400f + bonus);
         print("胜 !");
         print("elo" + elo);
     }
 
     void eloDownDeal()
     {
-        int k = (int)PlayerPrefs.GetInt("NB_eloSpeed");
+        int eloSpeed = PlayerPrefs.GetInt("NB_eloSpeed");
         // A loss cuts the streak to a quarter, using integer division, so a streak of 3 or less
         // falls to 0.
-        PlayerPrefs.SetInt("NB_eloSpeed", k / 4);
+        PlayerPrefs.SetInt("NB_eloSpeed", eloSpeed / 4);
         // The loss uses integer division. A ScoreShow of 50 gives 1000 / 400 = 2, and any score
         // above 80 loses nothing.
         elo = elo - Mathf.RoundToInt(((100 - ScoreShow) * 20) / 400);
@@ -458,7 +458,7 @@ public class main_rank : MonoBehaviour
                 // of the 5 variants at random.
                 if (elo >= 140)
                 {
-                    index = Random.Range(0, 5);
+                    index = Random.Range(0, numbers.Length);
                 }
                 else
                 {
@@ -467,7 +467,7 @@ public class main_rank : MonoBehaviour
                 // With i and j in 0..2, the squares sit at x = -1.85, 0.15, 2.15 and y = -1.7,
                 // 0.3, 2.3.
                 GameObject temp = Instantiate(numbers[index], new Vector3(i * 2 - 1.85f, j * 2 - 1.7f), Quaternion.identity);
-                temp.gameObject.SetActive(false);
+                temp.SetActive(false);
                 temp.transform.SetParent(parentObject.transform);
             }
         }
@@ -523,13 +523,13 @@ public class main_rank : MonoBehaviour
         VoiIndex = tV;
         ad.clip = myMusicArray[VoiIndex];
         ad.Play();
-        IEnumerator selfDes()
+        IEnumerator HideCell()
         {
             yield return new WaitForSeconds(1);
             One.SetActive(false);
         }
 
-        StartCoroutine(selfDes());
+        StartCoroutine(HideCell());
 
         // Distractions scale with rating. From 340 the two buttons may swap sides. From 240 either
         // button may switch to its other skin. Each has its own 15-point roll.
@@ -591,7 +591,7 @@ public class main_rank : MonoBehaviour
             CancelInvoke();
             // The counts are passed as arguments, so the values are fixed when the round ends,
             // before Init clears them.
-            IEnumerator fa(int rightPos, int rightVoi, int wrongPos, int wrongVoi)
+            IEnumerator RoundOver(int rightPos, int rightVoi, int wrongPos, int wrongVoi)
             {
                 yield return new WaitForSeconds(2.5f);
                 hiddenButton();
@@ -650,14 +650,14 @@ public class main_rank : MonoBehaviour
                 {
                     effect_audio.clip = myMusicOther[2];
                     yield return new WaitForSeconds(1f);
-                    GameObject cuntD = GameObject.FindGameObjectWithTag("倒计时");
+                    GameObject countDownObj = GameObject.FindGameObjectWithTag("倒计时");
                     effect_audio.Play();
-                    Destroy(Instantiate(countDown[2], cuntD.transform.position, Quaternion.identity), 1);
+                    Destroy(Instantiate(countDown[2], countDownObj.transform.position, Quaternion.identity), 1);
                     yield return new WaitForSeconds(1f);
-                    Destroy(Instantiate(countDown[1], cuntD.transform.position, Quaternion.identity), 1);
+                    Destroy(Instantiate(countDown[1], countDownObj.transform.position, Quaternion.identity), 1);
                     effect_audio.Play();
                     yield return new WaitForSeconds(1f);
-                    Destroy(Instantiate(countDown[0], cuntD.transform.position, Quaternion.identity), 1);
+                    Destroy(Instantiate(countDown[0], countDownObj.transform.position, Quaternion.identity), 1);
                     effect_audio.Play();
                     yield return new WaitForSeconds(1f);
                     effect_voice(3);
@@ -669,7 +669,7 @@ public class main_rank : MonoBehaviour
                 }
                 RepeatPosAndVo(Position, Voice);
             }
-            StartCoroutine(fa(rightPos, rightVoi, wrongPos, wrongVoi));
+            StartCoroutine(RoundOver(rightPos, rightVoi, wrongPos, wrongVoi));
         }
     }
 
