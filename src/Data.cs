@@ -201,7 +201,7 @@ public class GameManager : MonoBehaviour
         isPlaying = true;
         CurrentRankGames.Clear();
         RankGames.Clear();
-        List<string> RandomList = Shuffer(AllGames, 3);
+        List<string> RandomList = Shuffle(AllGames, 3);
         foreach (string item in RandomList)
         {
             print(item);
@@ -230,7 +230,7 @@ public class GameManager : MonoBehaviour
 
     /* 创造种子数据的随机函数 */
 
-    public static List<string>  Shuffer(List<string>arr, int length)
+    public static List<string>  Shuffle(List<string>arr, int length)
     {
         
         System.Random rd = new System.Random();

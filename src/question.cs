@@ -26,7 +26,7 @@ public class question : MonoBehaviour
     /// <summary>
     /// 0 selects 比 and 1 selects 和 in prepositionArr.
     /// </summary>
-    Dictionary<string, int> AddPre = new Dictionary<string, int>()
+    Dictionary<string, int> RelationPre = new Dictionary<string, int>()
     {
         {"大",0},
         {"小",0},
@@ -36,7 +36,7 @@ public class question : MonoBehaviour
     /// <summary>
     /// Maps each relation word to the attribute it compares.
     /// </summary>
-    Dictionary<string, string> AddModel = new Dictionary<string, string>()
+    Dictionary<string, string> RelationModel = new Dictionary<string, string>()
     {
         {"相反","性格"},
         {"相似","性格"},
@@ -46,7 +46,7 @@ public class question : MonoBehaviour
     /// <summary>
     /// Maps an attribute to the connective used in the shown text.
     /// </summary>
-    Dictionary<string, string> AddModelPreposition = new Dictionary<string, string>()
+    Dictionary<string, string> ModelPreposition = new Dictionary<string, string>()
     {
         {"性格","和"},
         {"年龄","比"},
@@ -183,7 +183,7 @@ public class question : MonoBehaviour
         for (int i = 0; i < level; i++)
         {
             //利用2个随机数让它们不同
-            List<string>temp = Shuffer(names, 2);
+            List<string>temp = Shuffle(names, 2);
             foreach (string st in temp)
                 print(st + "生成的东西");
             //随机带关系
@@ -197,7 +197,7 @@ public class question : MonoBehaviour
             //如果有,就执行判断,如果不是那就继续循环
             if (AllQuestions.Count > 0)
             {
-                bool isHaveONe = false;
+                bool isHaveOne = false;
                 // A clue that repeats name0, name1 and relation exactly is drawn again.
                 foreach (var question in AllQuestions)
                 {
@@ -213,12 +213,12 @@ public class question : MonoBehaviour
 
                     if (isSame)
                     {
-                        isHaveONe = true;
+                        isHaveOne = true;
                         break;
                     }
                 }
 
-                if (isHaveONe)
+                if (isHaveOne)
                 {
                     i--;
                     continue;
@@ -247,7 +247,7 @@ public class question : MonoBehaviour
                 else//比较性格
                 {
                     //判断是否重复
-                    if (Dater_compar_ops(temp))
+                    if (OpsHasThey(temp))
                     {
                         i--;
                         continue;
@@ -357,9 +357,9 @@ public class question : MonoBehaviour
                     int count = ALLRelationList[whichRela].Count;
                     List<string> strList = new List<int>(Enumerable.Range(0, count))
                         .ConvertAll(x => x.ToString());
-                    List<string> shufferlist = Shuffer(strList, 2);
-                    int a = int.Parse(shufferlist[0]);
-                    int b = int.Parse(shufferlist[1]);
+                    List<string> shuffled = Shuffle(strList, 2);
+                    int a = int.Parse(shuffled[0]);
+                    int b = int.Parse(shuffled[1]);
                     List<string> tempRel = ALLRelationList[whichRela];
                     if (checkIsRelation(tempRel[a], tempRel[b]))
                     {
@@ -389,9 +389,9 @@ public class question : MonoBehaviour
                     int count = ALLopsList[whichOps].Count;
                     List<string> strList = new List<int>(Enumerable.Range(0, count))
                         .ConvertAll(x => x.ToString());
-                    List<string> shufferlist = Shuffer(strList, 2);
-                    int a = int.Parse(shufferlist[0]);
-                    int b = int.Parse(shufferlist[1]);
+                    List<string> shuffled = Shuffle(strList, 2);
+                    int a = int.Parse(shuffled[0]);
+                    int b = int.Parse(shuffled[1]);
                     Dictionary<string, bool> tempOps = ALLopsList[whichOps];
                     bool ansOne = tempOps.ElementAt(a).Value;
                     string keyOne = tempOps.ElementAt(a).Key;
@@ -480,7 +480,7 @@ public class question : MonoBehaviour
             // together with res true, so empty text is never shown.
             while (true)
             {
-                List<string> shuff = Shuffer(allNames, 2);
+                List<string> shuff = Shuffle(allNames, 2);
                 bool res;
                 text = RandomQuestion(shuff, out res);//带出是否是对的空名
                 if(!res)
@@ -576,7 +576,7 @@ public class question : MonoBehaviour
     private void showSomeThing()
     {
         showAsk();
-        GameObject.Find("同步文字").gameObject.SetActive(false);
+        GameObject.Find("同步文字").SetActive(false);
         GameObject[] vls = GameObject.FindGameObjectsWithTag("语音的选择按钮");
         GameManager.SoundsShow(ad, Resources.Load<AudioClip>("Voice/voiceLogic/other/请回答"));
         foreach (GameObject go in vls)
@@ -599,9 +599,9 @@ public class question : MonoBehaviour
         int count = ALLRelationList[whichRela].Count;
         List<string> strList = new List<int>(Enumerable.Range(0, count))
             .ConvertAll(x => x.ToString());
-        List<string> shufferlist = Shuffer(strList, 2);
-        int a = int.Parse(shufferlist[0]);
-        int b = int.Parse(shufferlist[1]);
+        List<string> shuffled = Shuffle(strList, 2);
+        int a = int.Parse(shuffled[0]);
+        int b = int.Parse(shuffled[1]);
         
         List<string> tempRel = ALLRelationList[whichRela];
         
@@ -637,9 +637,9 @@ public class question : MonoBehaviour
         int number2 = ALLopsList[whichOps].Count;
         List<string> strList = new List<int>(Enumerable.Range(0, number2))
             .ConvertAll(x => x.ToString());
-        List<string> shufferlist = Shuffer(strList, 2);
-        int a = int.Parse(shufferlist[0]);
-        int b = int.Parse(shufferlist[1]);
+        List<string> shuffled = Shuffle(strList, 2);
+        int a = int.Parse(shuffled[0]);
+        int b = int.Parse(shuffled[1]);
 
         // Position-based access follows the dictionary's enumeration order.
         bool ansOne = ALLopsList[whichOps].ElementAt(a).Value;
@@ -674,8 +674,7 @@ public class question : MonoBehaviour
     private void VoiceAnnounceBefore()
     {
         AudioClip[] voices = Resources.LoadAll<AudioClip>("Voice/voiceLogic/other/VLAnnounceBefore");
-        AudioClip ad = voices[Random.Range(0, voices.Length)];
-        GameManager.SoundsShow(this.ad, ad);
+        GameManager.SoundsShow(ad, voices[Random.Range(0, voices.Length)]);
 
     }
     
@@ -695,9 +694,9 @@ public class question : MonoBehaviour
         if(elo >= 100)
             return;
         string s1 = AllQ[0][0];
-        string s2 = AddModelPreposition[AddModel[AllQ[0][2]]];
+        string s2 = ModelPreposition[RelationModel[AllQ[0][2]]];
         string s3 = AllQ[0][1] + "的";
-        string s4 = AddModel[AllQ[0][2]];
+        string s4 = RelationModel[AllQ[0][2]];
         string s5 = AllQ[0][2];
         string toWrite = "";
         switch (num)
@@ -757,8 +756,8 @@ public class question : MonoBehaviour
     {
         // Plays name0, the connective, name1 with its attribute, then the relation. Each clip
         // waits for the previous one. audioClips is replaced here and read by GameStart.
-        StartCoroutine(doit());
-        IEnumerator doit()
+        StartCoroutine(PlayClips());
+        IEnumerator PlayClips()
         {
             //添加进去所有的音乐的声音文件!
             audioClips = new List<AudioClip>();
@@ -769,14 +768,14 @@ public class question : MonoBehaviour
             GameManager.SoundsShow(ad, ac);
             yield return new WaitForSeconds(ac.length);
 
-            // AddPre gives 0 for age and 1 for personality, so the clip is 比 or 和. Index 2 is
+            // RelationPre gives 0 for age and 1 for personality, so the clip is 比 or 和. Index 2 is
             // never reached this way.
-            ac = AudioC("preposition", prepositionArr(AddPre[relation]));
+            ac = AudioC("preposition", prepositionArr(RelationPre[relation]));
             audioClips.Add(ac);
             GameManager.SoundsShow(ad, ac);
             yield return new WaitForSeconds(ac.length);
 
-            ac = AudioC("name_attribute", (name1), AddModel[relation]);
+            ac = AudioC("name_attribute", (name1), RelationModel[relation]);
             audioClips.Add(ac);
             GameManager.SoundsShow(ad, ac);
             yield return new WaitForSeconds(ac.length);
@@ -794,7 +793,7 @@ public class question : MonoBehaviour
     /// </summary>
     public bool SelectModel(string relation){
         //选择关系的方式
-        return AddPre[relation] == 0;
+        return RelationPre[relation] == 0;
     }
     public string prepositionArr(int i)
     {
@@ -824,7 +823,7 @@ public class question : MonoBehaviour
     /// 选择几个东西
     /// </summary>
     /// <returns></returns>
-    public List<string> Shuffer(List<string> arr, int length)
+    public List<string> Shuffle(List<string> arr, int length)
     {
         for (int i = 0; i < arr.Count; i++)
         {
@@ -978,11 +977,11 @@ public class question : MonoBehaviour
     public void showAsk()
     {
         GameObject.Find("Canvas/BG").GetComponent<Image>().sprite = Resources.Load<Sprite>("Graphic/voiceLogic/思考");
-        GameObject face = GameObject.FindGameObjectWithTag("ask").gameObject;
+        GameObject face = GameObject.FindGameObjectWithTag("ask");
         // Below elo 50 a hint shows the whole first clue.
         if (elo < 50)
         {
-            GameObject HelpObj = GameObject.Find("提示").gameObject;
+            GameObject HelpObj = GameObject.Find("提示");
             GameManager.Show(HelpObj);
             HelpObj.transform.GetChild(0).GetComponent<Text>().text = GetReadText();
         }
@@ -999,8 +998,8 @@ public class question : MonoBehaviour
         string name0 = AllQuestions[0][0];
         string name1 = AllQuestions[0][1];
         string relation = AllQuestions[0][2];
-        string model = AddModel[AllQuestions[0][2]];
-        string preposition = AddModelPreposition[model];
+        string model = RelationModel[AllQuestions[0][2]];
+        string preposition = ModelPreposition[model];
         return name0 + preposition + name1 + "的" + model + relation;
     }
 
@@ -1009,7 +1008,7 @@ public class question : MonoBehaviour
     /// </summary>
     public void hidAsk()
     {
-        GameObject face = GameObject.FindGameObjectWithTag("ask").gameObject;
+        GameObject face = GameObject.FindGameObjectWithTag("ask");
         var pos = face.transform.localPosition;
         pos.x -= 2000;
         face.transform.localPosition = pos;
@@ -1093,7 +1092,7 @@ public class question : MonoBehaviour
             {
                 GameManager.SoundsShow(ad, Resources.Load<AudioClip>("Voice/voiceLogic/other/cuo"));
             }
-            StartCoroutine(fi());
+            StartCoroutine(PlayTease());
             times = -1;
             eloDownDeal();
             DealEnd();
@@ -1147,11 +1146,11 @@ public class question : MonoBehaviour
 
     private void DealEnd()
     {
-        StartCoroutine(fj());
+        StartCoroutine(NextRankGame());
     }
 
 
-    IEnumerator fi()
+    IEnumerator PlayTease()
     {
         yield return new WaitForSeconds(1);
         if (GameManager.CreateRandom(30))
@@ -1164,7 +1163,7 @@ public class question : MonoBehaviour
     /// With no rank games left, writes ISFinishRank as 0, shows the finish screen and goes to
     /// DanShow. Otherwise the next popped game is added to CurrentRankGames and loaded.
     /// </summary>
-    IEnumerator fj()
+    IEnumerator NextRankGame()
     {
         yield return new WaitForSeconds(1);
         if (GameManager.RankGames.Count == 0)
@@ -1291,13 +1290,13 @@ public class question : MonoBehaviour
     /// </summary>
     /// <param name="list"></param>
     /// <returns></returns>
-    public bool Dater_compar_ops(List<string> list)
+    public bool OpsHasThey(List<string> list)
     {
         // True when both names sit in one personality group, which means their relation is already
         // known.
-        foreach (var dit in ALLopsList)
+        foreach (var dict in ALLopsList)
         {
-            if (dit.ContainsKey(list[0]) && dit.ContainsKey(list[1]))
+            if (dict.ContainsKey(list[0]) && dict.ContainsKey(list[1]))
             {
                 return true;
             }
@@ -1528,14 +1527,14 @@ public class question : MonoBehaviour
     {
         bool first_in = false;
         bool sec_in = false;
-        foreach (var VARIABLE in ALLRelationList)
+        foreach (var rela in ALLRelationList)
         {
-            if (VARIABLE.Contains(list[0]))
+            if (rela.Contains(list[0]))
             {
                 first_in = true;
             }
 
-            if (VARIABLE.Contains(list[1]))
+            if (rela.Contains(list[1]))
             {
                 sec_in = true;
             }
@@ -1574,7 +1573,7 @@ public class question : MonoBehaviour
     /// <summary>
     /// Personality facts are groups mapping name to bool. Equal values mean similar and different
     /// values mean opposite; true and false mean nothing by themselves. If both names already share
-    /// a group, nothing is stored. CreateQuestion redraws such clues through Dater_compar_ops.
+    /// a group, nothing is stored. CreateQuestion redraws such clues through OpsHasThey.
     /// </summary>
     public void SaveOpsThey(List<string> list)
     {
@@ -1718,9 +1717,9 @@ public class question : MonoBehaviour
     {
         if (AllQuestions.Count > 0)
         {
-            foreach (var var in AllQuestions)
+            foreach (var question in AllQuestions)
             {
-                if (var.Contains(list[0]) && var.Contains(list[1]))
+                if (question.Contains(list[0]) && question.Contains(list[1]))
                 {
                     //只要这个组重复出现,就不行
                     return true;
@@ -1728,7 +1727,7 @@ public class question : MonoBehaviour
             }
         }
         //间接联系起来的两个人也要检查,否则会出现矛盾的条件
-        if (ALLRelationList.Exists(s => s.Contains(list[0]) && s.Contains(list[1])) || Dater_compar_ops(list))
+        if (ALLRelationList.Exists(s => s.Contains(list[0]) && s.Contains(list[1])) || OpsHasThey(list))
         {
             return true;
         }

@@ -147,7 +147,7 @@ public class VoiceLogicTests : Game
         var opposite = new[] { ("甲", "乙"), ("甲", "丁"), ("乙", "戊") };
         foreach (var (a, b) in same) Assert.True(q.CheckAnswerByOps(new List<string> { a, b }, "same"), a + b);
         foreach (var (a, b) in opposite) Assert.True(q.CheckAnswerByOps(new List<string> { a, b }, "ops"), a + b);
-        Assert.True(q.Dater_compar_ops(new List<string> { "戊", "甲" }));
+        Assert.True(q.OpsHasThey(new List<string> { "戊", "甲" }));
     }
 
     [Fact]
