@@ -88,7 +88,7 @@ public class GameManager : MonoBehaviour
             Instance = this;
             DontDestroyOnLoad(gameObject);
             /* 初始化各种数据 */
-            Dictionary<string, int[]> Dictionary_master = new Dictionary<string, int[]>();
+            Dictionary_master = new Dictionary<string, int[]>();
             Dictionary_master.Add("启蒙", new int[2] { 0, 99 });
             Dictionary_master.Add("平凡", new int[2] { 100, 199 });
             Dictionary_master.Add("见智", new int[2] { 200, 299 });
@@ -102,14 +102,9 @@ public class GameManager : MonoBehaviour
 
             Dictionary_master.Add("step", new int[1] { 20 });
 
-            GameManager.Dictionary_master = Dictionary_master;
-
             //初始化数据
-            List<string> AllGame = new List<string> { "NBackRank", "CubeLogicRank", "VoiceLogicRank" };
-            Stack<string> RankGame = new Stack<string>();
-
-            GameManager.AllGames = AllGame;
-            GameManager.RankGames = RankGame;
+            AllGames = new List<string> { "NBackRank", "CubeLogicRank", "VoiceLogicRank" };
+            RankGames = new Stack<string>();
             path_HightRankDatas = Application.persistentDataPath + "/HRank.json";//读取文件
 
             path_RankCompareDatas = Application.persistentDataPath + "/RankCompare.json";//读取文件
@@ -155,7 +150,7 @@ public class GameManager : MonoBehaviour
     public void GetScoreByRowCallBack(List<UserData> data)
     {
         saveData(data, path_HightRankDatas);
-        StartCoroutine(eu());
+        StartCoroutine(ClearIsSend());
 
     }
     /* 文件操作，获取排行榜储存在本地的文件 */
@@ -331,7 +326,7 @@ public class GameManager : MonoBehaviour
 
 
 
-    public static void DelDanTitle(int elo)
+    public static void DealDanTitle(int elo)
     {
         foreach (var item in Dictionary_master)
         {
@@ -349,17 +344,17 @@ public class GameManager : MonoBehaviour
 
 
         int step = Dictionary_master["step"][0];
-        DelTitle(elo, arr, step, 4, out string pre , out int startNum);
+        DealTitle(elo, arr, step, 4, out string pre , out int starNum);
 
         PlayerPrefs.SetString("name_pre", pre);
-        PlayerPrefs.SetInt("starNum", startNum);
+        PlayerPrefs.SetInt("starNum", starNum);
     }
 
-    public static void DelDanTitleForShow(int elo , out string dan, out string dan_pre, out int startNum)
+    public static void DealDanTitleForShow(int elo , out string dan, out string dan_pre, out int starNum)
     {
         dan = "";
         dan_pre = "";
-        startNum = 1;
+        starNum = 1;
         foreach (var item in Dictionary_master)
         {
             if (item.Key != "step")
@@ -373,7 +368,7 @@ public class GameManager : MonoBehaviour
         int[] arr = Dictionary_master[dan];
 
         int step = Dictionary_master["step"][0];
-        DelTitle(elo, arr, step, 4, out dan_pre, out startNum);
+        DealTitle(elo, arr, step, 4, out dan_pre, out starNum);
     }
 
     //设置一个加数的段位
@@ -403,8 +398,7 @@ public class GameManager : MonoBehaviour
 
     public static int GetElo(string game_name)
     {
-        int result = PlayerPrefs.GetInt("elo_" + game_name);
-        return result;
+        return PlayerPrefs.GetInt("elo_" + game_name);
         
     }
 
@@ -412,7 +406,7 @@ public class GameManager : MonoBehaviour
 
     /*到达一个段位后的划分 , 返回名字，星星数； */
 
-    static public void DelTitle(int elo, int[] border_arr, int step, int starCount, out string Name_pre , out int starNum)
+    static public void DealTitle(int elo, int[] border_arr, int step, int starCount, out string Name_pre , out int starNum)
     {
         int step_star = step / starCount;
         if (elo < 800)
@@ -493,7 +487,7 @@ public class GameManager : MonoBehaviour
 
 
     /*下面是后端操作*/
-    internal static IEnumerator eu()
+    internal static IEnumerator ClearIsSend()
     {
         yield return new WaitForSeconds(1);
         isSend = false;
@@ -566,8 +560,7 @@ public class GameManager : MonoBehaviour
                 {
                     string name = datakv["name"].ToString();
                     int score = int.Parse(datakv["score"].ToString());
-                    UserData allDatas = new UserData(name, score);
-                    datas.Add(allDatas);
+                    datas.Add(new UserData(name, score));
 
                 }
             }
@@ -632,8 +625,7 @@ public class GameManager : MonoBehaviour
                 {
                     string name = datakv["name"].ToString();
                     int score = int.Parse(datakv["score"].ToString());
-                    UserData allDatas = new UserData(name, score);
-                    datas.Add(allDatas);
+                    datas.Add(new UserData(name, score));
 
                 }
             }

@@ -24,7 +24,7 @@ public class MakeDan : MonoBehaviour
         elo_pre = PlayerPrefs.GetInt("Pre_elo_master");
         elo_pre = elo_pre == 0 ? 1:elo_pre;
         MakeAboutDan(elo_pre);
-        StartCoroutine(et());
+        StartCoroutine(ShowDanAndReturn());
     }
 
     public void ShowDan() {
@@ -120,7 +120,7 @@ public class MakeDan : MonoBehaviour
     public void MakeAboutDan(int elo)
     {
         if (elo <= 0) { return; }
-        GameManager.DelDanTitle(elo);
+        GameManager.DealDanTitle(elo);
         string Dan = GameManager.GetDan("master");
         string pre = PlayerPrefs.GetString("name_pre");
         int starNum = PlayerPrefs.GetInt("starNum");
@@ -163,7 +163,7 @@ public class MakeDan : MonoBehaviour
 
     }
 
-    IEnumerator et() {
+    IEnumerator ShowDanAndReturn() {
         yield return new WaitForSeconds(3);
         ShowDan();
         yield return new WaitForSeconds(5);

@@ -14,11 +14,11 @@ public class scoreCell : MonoBehaviour
     /// </summary>
     public void SetModel(int upOrDown, UserData data, int num)
     {
-        string danNumber_1 = "";
-        string danNumber_2 = "";
-        int number = 1;
+        string dan = "";
+        string dan_pre = "";
+        int starNum = 1;
         BoardView boardView = FindObjectOfType<BoardView>();
-        GameManager.DelDanTitleForShow(data.score, out danNumber_1, out danNumber_2, out number);
+        GameManager.DealDanTitleForShow(data.score, out dan, out dan_pre, out starNum);
         Order.text = num + "";
         setTop(num);
         NameText.text = data.userName;
@@ -36,11 +36,11 @@ public class scoreCell : MonoBehaviour
         {
             case -1:
                 upOrDownHead.gameObject.SetActive(true);
-                upOrDownHead.sprite = Resources.Load("Graphic/rank/xia", typeof(Sprite)) as Sprite;
+                upOrDownHead.sprite = Resources.Load<Sprite>("Graphic/rank/xia");
                 break;
             case 1:
                 upOrDownHead.gameObject.SetActive(true);
-                upOrDownHead.sprite = Resources.Load("Graphic/rank/shang", typeof(Sprite)) as Sprite;
+                upOrDownHead.sprite = Resources.Load<Sprite>("Graphic/rank/shang");
 
                 break;
         }
@@ -48,11 +48,11 @@ public class scoreCell : MonoBehaviour
         // Below 800 both title parts show, such as "A_B ×3"; from 800 only "A ×3".
         if (data.score < 800)
         {
-            ScoreText.text = danNumber_1 + "_" + danNumber_2 + " ×" + number;
+            ScoreText.text = dan + "_" + dan_pre + " ×" + starNum;
         }
         else
         {
-            ScoreText.text = danNumber_1 + " ×" + number;
+            ScoreText.text = dan + " ×" + starNum;
         }
     }
 

@@ -14,10 +14,10 @@ public class RulesTests : Game
     public void TierTitleAndStarsFollowElo(int elo, string dan, string pre, int stars)
     {
         StartGameManager();
-        GameManager.DelDanTitleForShow(elo, out string shownDan, out string shownPre, out int shownStars);
+        GameManager.DealDanTitleForShow(elo, out string shownDan, out string shownPre, out int shownStars);
         Assert.Equal((dan, pre, stars), (shownDan, shownPre, shownStars));
 
-        GameManager.DelDanTitle(elo);
+        GameManager.DealDanTitle(elo);
         Assert.Equal((dan, pre, stars), (PlayerPrefs.GetString("dan_master"), PlayerPrefs.GetString("name_pre"), PlayerPrefs.GetInt("starNum")));
     }
 
