@@ -14,7 +14,7 @@ public class ClickCubes : MonoBehaviour
     private AudioClip AudioClip_Win;
     private GameObject prefab_starWin;
     private AudioSource As, ad;
-    private Transform BigStarPos;
+    private Transform BigStar;
     private GameObject T;                                                //用于得到tian的预制体
     private Transform[,] Grip;                                           //用于存储fx的预制体
     private bool[,] RtArr;                                               //用于设置正确的TRUE的情况
@@ -53,8 +53,8 @@ public class ClickCubes : MonoBehaviour
         // The int overload of Random.Range excludes the upper bound, so the pick is
         // 0..childCount-1; SmallStarGroup needs at least one child.
         int starIndex = Random.Range(0, smallStar.childCount);
-        BigStarPos = smallStar.GetChild(starIndex);                                 //选择一颗随机的小星星,选择完之后就可以开始行动了
-        BigStarScale = BigStarPos.localScale;
+        BigStar = smallStar.GetChild(starIndex);                                 //选择一颗随机的小星星,选择完之后就可以开始行动了
+        BigStarScale = BigStar.localScale;
         table = FindObjectOfType<Table>();
 
         prefab_starWin = Resources.Load<GameObject>("Prefabs/cubeLogic/Bxing/xing");
@@ -498,10 +498,10 @@ public class ClickCubes : MonoBehaviour
         {
             // At speed 1.5 and 60 fps, each frame covers about 2.5% of the remaining distance; a
             // star within 0.2 units is absorbed.
-            stars[i].localPosition = Vector3.Lerp(stars[i].localPosition, BigStarPos.transform.position, Time.deltaTime * speed);
+            stars[i].localPosition = Vector3.Lerp(stars[i].localPosition, BigStar.transform.position, Time.deltaTime * speed);
             if (num>0)
             {
-                if ((BigStarPos.transform.position - stars[i].localPosition).magnitude <= 0.2f)
+                if ((BigStar.transform.position - stars[i].localPosition).magnitude <= 0.2f)
                 {
                     stars[i].GetComponent<broken>().showVoiceStar();
                     Destroy(stars[i].gameObject, 0.3f);
@@ -518,8 +518,8 @@ public class ClickCubes : MonoBehaviour
             // its original size and the second to 1.331 times. Each one also adds 5 to its
             // rotation speed.
             multiple = multiple * 1.1f;
-            BigStarPos.localScale = multiple * BigStarScale;
-            BigStarPos.GetComponent<RandomRotation>().rotationSpeed = BigStarPos.GetComponent<RandomRotation>().rotationSpeed + 5;
+            BigStar.localScale = multiple * BigStarScale;
+            BigStar.GetComponent<RandomRotation>().rotationSpeed = BigStar.GetComponent<RandomRotation>().rotationSpeed + 5;
     }
     //判断游戏是否全部满足布尔表的要求
     private bool JustIsFinish()

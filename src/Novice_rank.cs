@@ -163,7 +163,7 @@ public class Novice_rank : MonoBehaviour
         }
         else
         {
-            StartCoroutine(DO());
+            StartCoroutine(AfterGuide());
             StartToGuide();
         }
         
@@ -214,7 +214,7 @@ public class Novice_rank : MonoBehaviour
     {
         stepController.ExcuteNextStep("NB_VoiceInstruction");
     }
-    public IEnumerator DO()
+    public IEnumerator AfterGuide()
     {
         hiddenButton();
         // The round is held until NB_guide_over is set from outside; the guide panels are hidden

@@ -117,7 +117,7 @@ public class main_rank : MonoBehaviour
     }
     void Start()
     {
-        // In guided mode the round waits inside DO until NB_guide_over becomes true. Otherwise it
+        // In guided mode the round waits inside AfterGuide until NB_guide_over becomes true. Otherwise it
         // starts at once.
         if (!GameManager.isGuiding)
         {
@@ -125,7 +125,7 @@ public class main_rank : MonoBehaviour
         }
         else
         {
-            StartCoroutine(DO());
+            StartCoroutine(AfterGuide());
             StartToGuide();
         }
     }
@@ -180,7 +180,7 @@ public class main_rank : MonoBehaviour
         stepController.ExcuteNextStep("NB_VoiceInstruction");
     }
 
-    public IEnumerator DO()
+    public IEnumerator AfterGuide()
     {
         hiddenButton();
         yield return new WaitUntil(WaitForguideEnd);
@@ -202,7 +202,7 @@ public class main_rank : MonoBehaviour
         Init();
         if (!GameManager.isGuiding)
         {
-            // In guided mode DO has already hidden the buttons. Hiding them twice would push them
+            // In guided mode AfterGuide has already hidden the buttons. Hiding them twice would push them
             // 4000 units away, and showButton only brings them back 2000.
             hiddenButton();
         }

@@ -119,7 +119,7 @@ public class question : MonoBehaviour
         }
         else
         {
-            StartCoroutine(DO());
+            StartCoroutine(AfterGuide());
             StartToGuide();
         }
         
@@ -132,7 +132,7 @@ public class question : MonoBehaviour
     /// Waits for VL_guide_over, which is set elsewhere, before the first round. Update holds the
     /// timer on the same flag.
     /// </summary>
-    IEnumerator DO()
+    IEnumerator AfterGuide()
     {
         yield return new WaitUntil(WaitForguideEnd);
         GuideHide();
