@@ -16,7 +16,7 @@ public class ClickCubes : MonoBehaviour
     private AudioSource As, ad;
     private Transform BigStar;
     private GameObject T;                                                //用于得到tian的预制体
-    private Transform[,] Grip;                                           //用于存储fx的预制体
+    private Transform[,] Grid;                                           //用于存储fx的预制体
     private bool[,] RtArr;                                               //用于设置正确的TRUE的情况
     private bool starRotate;                                             //当为真时，就可以进行每个星星的旋转运动，否则就停止运动
     private float RotateTime;                                            //通过当前时间和星星的旋转时间进行对比，判断是否可以进行下一步
@@ -40,10 +40,10 @@ public class ClickCubes : MonoBehaviour
         Finished = false;
         RotateAround = false;
         multiple = 1.1f;
-        // stars, Grip and RtArr refer to StFunction's static collections, so those must already exist
+        // stars, Grid and RtArr refer to StFunction's static collections, so those must already exist
         // when this Awake runs, and edits here are shared with it.
         stars = StFunction.stars;                                                      //初始化stars
-        Grip = StFunction.grip;
+        Grid = StFunction.grid;
         RtArr = StFunction.RightArr;
         num = stars.Count;
         num_ = num - 1;
@@ -87,22 +87,22 @@ public class ClickCubes : MonoBehaviour
         int locy = Mathf.RoundToInt(worldPos.y);
         // Hint cells count as empty, so clicking one puts a filled cell there, and clicking a
         // filled cell clears it.
-        if (Grip[locx, locy] == null || Grip[locx, locy].gameObject.name == "tian(Clone)")
+        if (Grid[locx, locy] == null || Grid[locx, locy].gameObject.name == "tian(Clone)")
         {
-            if (Grip[locx, locy] != null)
+            if (Grid[locx, locy] != null)
             {
                 // DestroyImmediate removes the hint object before the new cell takes its slot.
-                DestroyImmediate(Grip[locx, locy].gameObject);//展示之前先将所有的格子设置为null，再进行赋值
+                DestroyImmediate(Grid[locx, locy].gameObject);//展示之前先将所有的格子设置为null，再进行赋值
 
             }
-            Grip[locx, locy] = Instantiate(prefab, transform.position, Quaternion.identity).transform;//利用新型的赋值方式对当前格子上点击的cube赋值
+            Grid[locx, locy] = Instantiate(prefab, transform.position, Quaternion.identity).transform;//利用新型的赋值方式对当前格子上点击的cube赋值
             As.clip = AudioClip_show;
             As.Play();
         }
         else
         {
-            DestroyImmediate(Grip[locx, locy].gameObject);
-            Grip[locx, locy] = null;
+            DestroyImmediate(Grid[locx, locy].gameObject);
+            Grid[locx, locy] = null;
             As.clip = AudioClip_disappear;
             As.Play();
         }
@@ -243,7 +243,7 @@ public class ClickCubes : MonoBehaviour
     {
         // Filled and hint cells are destroyed, but board cells in tab are only hidden and stay in
         // the scene.
-        Transform[,] grid = Grip;                                                //删除所有的游戏木块
+        Transform[,] grid = Grid;                                                //删除所有的游戏木块
         int up1 = grid.GetUpperBound(0);
         int up2 = grid.GetUpperBound(1);
         int low1 = grid.GetLowerBound(0);
@@ -308,12 +308,12 @@ public class ClickCubes : MonoBehaviour
     {
         if (!checkRow(myH))
         {
-            for (int i = 0; i < Grip.GetLength(0); i++)
+            for (int i = 0; i < Grid.GetLength(0); i++)
             {
-                if (Grip[i, myH] != null && Grip[i, myH].gameObject.name == "tian(Clone)")
+                if (Grid[i, myH] != null && Grid[i, myH].gameObject.name == "tian(Clone)")
                 {
-                    Destroy(Grip[i, myH].gameObject);
-                    Grip[i, myH] = null;
+                    Destroy(Grid[i, myH].gameObject);
+                    Grid[i, myH] = null;
 
                 }
             }
@@ -348,11 +348,11 @@ public class ClickCubes : MonoBehaviour
                 count = 0;
             }
             ///////////////////////////////////用来表示开关列表的
-            if (Grip[i, myH] != null && Grip[i, myH].gameObject.name != "tian(Clone)")
+            if (Grid[i, myH] != null && Grid[i, myH].gameObject.name != "tian(Clone)")
             {
                 count2++;
             }
-            if ((Grip[i, myH] == null) || Grip[i, myH].name == "tian(Clone)")
+            if ((Grid[i, myH] == null) || Grid[i, myH].name == "tian(Clone)")
             {
                 if (count2 > 0)
                 {
@@ -360,7 +360,7 @@ public class ClickCubes : MonoBehaviour
                     count2 = 0;
                 }
             }
-            if ((Grip[i, myH] != null && Grip[i, myH].name != "tian(Clone)") && i == RtArr.GetLength(0) - 1)
+            if ((Grid[i, myH] != null && Grid[i, myH].name != "tian(Clone)") && i == RtArr.GetLength(0) - 1)
             {
                 L2.Add(count2);
                 count2 = 0;
@@ -380,11 +380,11 @@ public class ClickCubes : MonoBehaviour
         {
             for (int i = 0; i < RtArr.GetLength(0); i++)
             {
-                if (Grip[i, myH] == null)
+                if (Grid[i, myH] == null)
                 {
                     // Hints go at world (i, myH), the same spot that the rounding in OnMouseDown
                     // maps back to.
-                    Grip[i, myH] = Instantiate(prefab_tishi, new Vector3(i, myH), Quaternion.identity).transform;
+                    Grid[i, myH] = Instantiate(prefab_tishi, new Vector3(i, myH), Quaternion.identity).transform;
                 }
             }
         }
@@ -413,11 +413,11 @@ public class ClickCubes : MonoBehaviour
                 count = 0;
             }
             ///////////////////////////////////用来表示开关列表的
-            if (Grip[mxW, i] != null && Grip[mxW, i].gameObject.name != "tian(Clone)")
+            if (Grid[mxW, i] != null && Grid[mxW, i].gameObject.name != "tian(Clone)")
             {
                 count2++;
             }
-            if ((Grip[mxW, i] == null) || Grip[mxW, i].name == "tian(Clone)")
+            if ((Grid[mxW, i] == null) || Grid[mxW, i].name == "tian(Clone)")
             {
                 if (count2 > 0)
                 {
@@ -425,7 +425,7 @@ public class ClickCubes : MonoBehaviour
                     count2 = 0;
                 }
             }
-            if ((Grip[mxW, i] != null && Grip[mxW, i].gameObject.name != "tian(Clone)") && i == RtArr.GetLength(1) - 1)
+            if ((Grid[mxW, i] != null && Grid[mxW, i].gameObject.name != "tian(Clone)") && i == RtArr.GetLength(1) - 1)
             {
                 L2.Add(count2);
                 count2 = 0;
@@ -445,9 +445,9 @@ public class ClickCubes : MonoBehaviour
         {
             for (int i = 0; i < RtArr.GetLength(1); i++)
             {
-                if (Grip[mxW, i] == null)
+                if (Grid[mxW, i] == null)
                 {
-                    Grip[mxW, i] = Instantiate(prefab_tishi, new Vector3(mxW, i), Quaternion.identity).transform;
+                    Grid[mxW, i] = Instantiate(prefab_tishi, new Vector3(mxW, i), Quaternion.identity).transform;
                 }
             }
         }
@@ -457,12 +457,12 @@ public class ClickCubes : MonoBehaviour
     {
         if (!checkColumn(mxW))
         {
-            for (int i = 0; i < Grip.GetLength(1); i++)
+            for (int i = 0; i < Grid.GetLength(1); i++)
             {
-                if (Grip[mxW, i] != null && Grip[mxW, i].gameObject.name == "tian(Clone)")
+                if (Grid[mxW, i] != null && Grid[mxW, i].gameObject.name == "tian(Clone)")
                 {
-                    Destroy(Grip[mxW, i].gameObject);
-                    Grip[mxW, i] = null;
+                    Destroy(Grid[mxW, i].gameObject);
+                    Grid[mxW, i] = null;
                 }
             }
         }

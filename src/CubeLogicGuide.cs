@@ -15,7 +15,7 @@ public class CubeLogicGuide : MonoBehaviour
     public string url;
     public GameObject HasHand;
     public GameObject AnimOb;
-    public void DelAll()
+    public void DealAll()
     {
         // Board cells are looked up by name. FindObByNum appends "(n)" to this prefix, so 17 gives
         // "Canvas/board/Image (17)".

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class StFunction : MonoBehaviour
 {
-    public static Transform[,] grip;//存放2维数组的fx的预制体
+    public static Transform[,] grid;//存放2维数组的fx的预制体
     public static Transform[,] tab;//好星星  基本内容为board面板 用来显示提示提示的界面
     public static bool[,] RightArr;//维护一个时间的bool
     public int cube_level;
@@ -14,7 +14,7 @@ public class StFunction : MonoBehaviour
         cube_level = FindObjectOfType<Table>().cubelevel;
         stars = new List<Transform>();//存放星星的一个链表
         // All three grids are cube_level square and indexed [x, y].
-        grip = new Transform[cube_level, cube_level];//构造出cube_level*cube_level个Array数组
+        grid = new Transform[cube_level, cube_level];//构造出cube_level*cube_level个Array数组
         tab = new Transform[cube_level, cube_level];
         RightArr = new bool[cube_level, cube_level];
         CreateRightV();//创建RightV中的值，在第一次执行后就获取到了RightV的值

@@ -33,7 +33,7 @@ public class Table : MonoBehaviour
             if (GameManager.isGuiding)
             {
                 GameManager.Show(GameObject.Find("Canvas/Mask"));
-                FindObjectOfType<CubeLogicGuide>().DelAll();
+                FindObjectOfType<CubeLogicGuide>().DealAll();
                 StartCoroutine(GuideOver());
             }
             else

@@ -98,7 +98,7 @@ public class CubeLogicTests : Game
     {
         Ranked(100, "平凡");
         bool[,] target = StFunction.RightArr;
-        Transform[,] grid = StFunction.grip;
+        Transform[,] grid = StFunction.grid;
         int y0 = Enumerable.Range(0, 4).First(y => Row(target, y).Any(b => b));
         var taps = Enumerable.Range(0, 4).Where(x => target[x, y0]).Select(x => (x, y0)).ToList();
         int spare = Enumerable.Range(0, 4).First(x => !target[x, y0]);
@@ -131,7 +131,7 @@ public class CubeLogicTests : Game
         bool[,] target = StFunction.RightArr;
         int y0 = Enumerable.Range(0, 4).First(y => Row(target, y).Any(b => b));
         for (int x = 0; x < 4; x++) if (target[x, y0]) Tap(x, y0);
-        Assert.DoesNotContain(StFunction.grip.Cast<Transform>(), t => t != null && t.name == "tian(Clone)");
+        Assert.DoesNotContain(StFunction.grid.Cast<Transform>(), t => t != null && t.name == "tian(Clone)");
     }
 
     [Fact]
