@@ -40,8 +40,8 @@ public class ClickCubes : MonoBehaviour
         Finished = false;
         RotateAround = false;
         multiple = 1.1f;
-        // stars, Grid and RtArr refer to StFunction's static collections, so those must already exist
-        // when this Awake runs, and edits here are shared with it.
+        // stars, Grid and RtArr refer to StFunction's static collections, so those must already
+        // exist when this Awake runs, and edits here are shared with it.
         stars = StFunction.stars;                                                      //初始化stars
         Grid = StFunction.grid;
         RtArr = StFunction.RightArr;
@@ -127,8 +127,8 @@ public class ClickCubes : MonoBehaviour
                 speedVal = eloSpeed * 5;
                 speedVal = speedVal <= 35 ? speedVal : 35;
             }
-            // Example: CurrentTime 30 of AllTime 60 with eloSpeed 3 at elo 50 gives 2.5 + 15 = 17.5,
-            // which rounds to 18. AllTime must be non-zero.
+            // Example: CurrentTime 30 of AllTime 60 with eloSpeed 3 at elo 50 gives 2.5 + 15 =
+            // 17.5, which rounds to 18. AllTime must be non-zero.
             int eloAdd = Mathf.RoundToInt(table.CurrentTime * 5f / table.AllTime + speedVal);
             GameManager.SaveElo("CubeLogicRank", eloAdd);
             elo = GameManager.GetElo("CubeLogicRank");

@@ -24,8 +24,8 @@ public class Pos : MonoBehaviour
     void Start()
     {
         practice = FindObjectOfType<main>();
-        // A rating of 100 or more selects main_rank; below that, Novice_rank. Exactly one of rank and
-        // novice is set.
+        // A rating of 100 or more selects main_rank; below that, Novice_rank. Exactly one of rank
+        // and novice is set.
         if (GameManager.GetElo("NBackRank") >= 100)
         {
             rank = FindObjectOfType<main_rank>();
@@ -49,7 +49,7 @@ public class Pos : MonoBehaviour
             }
             return;
         }
-        // Null rank means the rating was below 100, so novice is expected to be present in the scene.
+        // Null rank means the rating was below 100, so novice is expected to be in the scene.
         if (rank != null)
         {
             if (rank.PosClickAble())

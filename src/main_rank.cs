@@ -117,8 +117,8 @@ public class main_rank : MonoBehaviour
     }
     void Start()
     {
-        // In guided mode the round waits inside AfterGuide until NB_guide_over becomes true. Otherwise it
-        // starts at once.
+        // In guided mode the round waits inside AfterGuide until NB_guide_over becomes true.
+        // Otherwise it starts at once.
         if (!GameManager.isGuiding)
         {
             StartCoroutine(DoNext());
@@ -202,8 +202,8 @@ public class main_rank : MonoBehaviour
         Init();
         if (!GameManager.isGuiding)
         {
-            // In guided mode AfterGuide has already hidden the buttons. Hiding them twice would push them
-            // 4000 units away, and showButton only brings them back 2000.
+            // In guided mode AfterGuide has already hidden the buttons. Hiding them twice would push
+            // them 4000 units away, and showButton only brings them back 2000.
             hiddenButton();
         }
         //级别升级提示
@@ -423,8 +423,8 @@ public class main_rank : MonoBehaviour
         PlayerPrefs.SetInt("NB_eloSpeed", eloSpeed+1);
         int bonus = eloSpeed * 4;
         bonus = bonus <= 28 ? bonus : 28;
-        // Example: a ScoreShow of 90 with eloSpeed = 3 gives round(4.5) + 12. Mathf.Round rounds halves
-        // to even, so 4.5 becomes 4 and the gain is 16.
+        // Example: a ScoreShow of 90 with eloSpeed = 3 gives round(4.5) + 12. Mathf.Round rounds
+        // halves to even, so 4.5 becomes 4 and the gain is 16.
         elo = elo + (int)Mathf.Round(ScoreShow * 20 / 400f + bonus);
         print("胜 !");
         print("elo" + elo);
