@@ -23,11 +23,7 @@ public class CubeManage : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Example: elo 250 gives 5; any elo below 100 gives 3, which is raised to 4; elo 700 and
-        // above is capped at 10.
-        cubelevel = GameManager.GetElo("CubeLogicRank") / 100 + 3;
-        cubelevel = cubelevel > 3 ? cubelevel : 4;
-        cubelevel = (cubelevel < 11) ? cubelevel : 10;
+        cubelevel = FindObjectOfType<Table>().cubelevel;
 
         if (!GameManager.isGuiding)
         {
